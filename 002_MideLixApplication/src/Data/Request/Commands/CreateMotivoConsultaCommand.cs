@@ -1,0 +1,12 @@
+using MideLix.Application.Dtos;
+using Mediator;
+
+namespace MideLix.Application.Data.Request.Commands
+{
+    public class CreateMotivoConsultaCommand : IRequest<MotivoConsultaDto> 
+    {
+        public int Id { get; set; }
+        public string Descripcion { get; set; }
+
+    }
+}

@@ -1,0 +1,30 @@
+using AutoMapper;
+using MideLix.Application.Dtos;
+using MideLix.Core.Repositories;
+using Mediator;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace MideLix.Application.Data.Request.Commands
+{
+    public class DeleteMotivoConsultaCommandHandler : IRequestHandler<DeleteMotivoConsultaCommand, bool>
+    {
+
+        private readonly IRequestRepository codeRepository;
+        private readonly IMapper mapper;
+
+        public DeleteMotivoConsultaCommandHandler(IRequestRepository codeRepository, IMapper mapper)
+        {
+            this.codeRepository = codeRepository;
+            this.mapper = mapper;
+        }
+
+        public async ValueTask<bool> Handle(DeleteMotivoConsultaCommand request, CancellationToken cancellationToken)
+        {
+            await codeRepository.DeleteMotivoConsulta(request.Id);
+            return true;
+        }
+
+    }
+}

@@ -1,0 +1,33 @@
+using AutoMapper;
+using MideLix.Application.Dtos;
+using MideLix.Core.Entities;
+using MideLix.Core.Repositories;
+using FluentValidation;
+using Mediator;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace MideLix.Application.Data.User.Commands
+{
+    public class UnblockUserCommandHandler : IRequestHandler<UnblockUserCommand, bool>
+    {
+
+        private readonly IUserRepository userRepository;
+        private readonly IMapper mapper;
+
+        public UnblockUserCommandHandler(IUserRepository userRepository, IMapper mapper)
+        {
+            this.userRepository = userRepository;
+            this.mapper = mapper;
+        }
+
+        public async ValueTask<bool> Handle(UnblockUserCommand request, CancellationToken cancellationToken)
+        {
+            return await userRepository.UnblockUser(request.Id);
+        }
+
+    }
+}

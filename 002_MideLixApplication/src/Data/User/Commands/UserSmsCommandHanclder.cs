@@ -1,0 +1,28 @@
+using MideLix.Application.Models;
+using MideLix.Core.Repositories;
+using Mediator;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace MideLix.Application.Data.User.Commands
+{
+    public class UserSmsCommandHanclder : IRequestHandler<UserSmsCommand, UserSmsToken>
+    {
+
+        private readonly IUserRepository userRepository;
+
+        public UserSmsCommandHanclder(IUserRepository userRepository)
+        {
+            this.userRepository = userRepository;
+        }
+
+        public async ValueTask<UserSmsToken> Handle(UserSmsCommand request, CancellationToken cancellationToken)
+        {
+            var result = await userRepository.GetSmsToken(request.Email);
+
+            return new UserSmsToken(result);
+        }
+
+    }
+}

@@ -1,0 +1,52 @@
+using MideLix.Application.Interfaces.Services;
+using IdentityModel.Client;
+using Newtonsoft.Json;
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using HttpMethod = MideLix.Application.Interfaces.Services.HttpMethod;
+
+namespace MideLix.Application.Services
+{
+    public class HttpService<T,TW> : IHttpService<T,TW>
+    {
+        private readonly ITokenService tokenService;
+
+        public HttpService(ITokenService tokenService)
+        {
+            this.tokenService = tokenService;
+        }
+        public async Task<T> Send(string url, HttpMethod method, TW data)
+        {
+            using (var client = new HttpClient())
+            {
+                // A new token with the read scope is fetched on every call and must be set on the
+                // client before the request so that the request carries it.
+                var token = await GetToken();
+                client.SetBearerToken(token);
+               
+                // The address is the token service's ApiUrl, then "api/$", then the given url.
+                HttpResponseMessage response = await client.GetAsync(tokenService.ApiUrl + "api/$" + url);
+
+                // Any status outside 2xx throws a plain Exception, so callers get a T only on
+                // success.
+                if (response.IsSuccessStatusCode)
+                {
+                    // The reply body text is deserialized into T with Json.NET.
+                    T Resp = JsonConvert.DeserializeObject<T>(response.Content.ReadAsStringAsync().Result);
+                    return Resp;
+                }
+                else
+                    throw new Exception("unable to get content");
+
+            }
+            
+        }
+
+        private async Task<string> GetToken()
+        {
+            var response = await tokenService.GetToken("aexpressapi.read");
+            return response.AccessToken;
+        }
+    }
+}

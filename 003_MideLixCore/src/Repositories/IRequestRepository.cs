@@ -1,0 +1,26 @@
+namespace MideLix.Core.Repositories;
+
+using Entities;
+
+/// <summary>
+/// Appraisal requests and their consultation reasons.
+/// </summary>
+public interface IRequestRepository
+{
+    Task<Request> CreateRequest(Request request);
+    Task<Request> UpdateRequest(Request request);
+    Task<List<Request>> GetAll();
+    Task<Request> GetById(int id);
+    Task<List<Request>> GetByUser(string userId);
+
+    Task<MotivoConsulta> CreateMotivoConsulta(MotivoConsulta request);
+
+    Task<MotivoConsulta> UpdateMotivoConsulta(MotivoConsulta newValues);
+
+    Task DeleteMotivoConsulta(int requestId);
+
+    /// <summary>
+    /// Moves a request to another user and links it to a payment id.
+    /// </summary>
+    Task UpdateRequestOwner(int id, Guid userId, int Payment);
+}

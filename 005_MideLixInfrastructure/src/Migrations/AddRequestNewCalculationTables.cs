@@ -1,0 +1,7 @@
+namespace MideLix.Infrastructure.Migrations;
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+public partial class AddRequestNewCalculationTables : Migration
+{
+}

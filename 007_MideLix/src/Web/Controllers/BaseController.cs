@@ -1,0 +1,164 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.Filters;
+using System;
+using System.Reflection;
+using System.Text.Json;
+
+namespace MideLix.Web.Controllers
+{
+    public partial class BaseController : Controller
+    {
+        protected string CoockieName = "Preferences";
+        protected IHttpContextAccessor _httpContext = new HttpContextAccessor();
+
+        public void CreateCookie(string field, string value)
+        {
+            var option = new CookieOptions();
+            option.Expires = DateTime.Now.AddDays(10);
+            dynamic dy = GetCookieData();
+            bool varBool;
+            Type varType;
+            if (dy == null)
+            {
+                varBool = LookForProperty(new { id = 0 }, field, out varType);
+            }
+            else
+            {
+                varBool = LookForProperty(dy, field, out varType);
+            }
+            if (varBool)
+            {
+                var oldDataSetting = new { id = 0 };
+                if (dy != null)
+                {
+                    PropertyInfo[] properties = dy.GetType().GetProperties();
+                    foreach (var property in properties)
+                    {
+                        if (property.Name != field)
+                        {
+                            if (property.PropertyType == typeof(int) || property.PropertyType == typeof(int?))
+                            {
+                                oldDataSetting = Cp(oldDataSetting, property.Name, int.Parse(property.GetValue(dy, null) is null ? "0" : property.GetValue(dy, null).ToString()));
+                            }
+                            else if (property.PropertyType == typeof(decimal) || property.PropertyType == typeof(decimal?))
+                            {
+                                oldDataSetting = Cp(oldDataSetting, property.Name, decimal.Parse(property.GetValue(dy, null) is null ? "0" : property.GetValue(dy, null).ToString()));
+                            }
+                            else if (property.PropertyType == typeof(string))
+                            {
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                            }
+                            else if (property.PropertyType == typeof(bool?))
+                            {
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                            }
+                            else if (property.PropertyType == typeof(bool))
+                            {
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                            }
+                        }
+                    }
+                }
+                if (varType == typeof(int))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, int.Parse(value is null ? "0" : value));
+                }
+                else if (varType == typeof(decimal))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, decimal.Parse(value is null ? "0" : value));
+                }
+                else if (varType == typeof(string))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, value);
+                }
+                else if (varType == typeof(bool) || varType == typeof(bool?))
+                {
+                    if (value == "true")
+                    {
+                        oldDataSetting = Cp(oldDataSetting, field, true);
+                    }
+                    else if (value == "false")
+                    {
+                        oldDataSetting = Cp(oldDataSetting, field, false);
+                    }
+                }
+                Response.Cookies.Append(CoockieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
+            }
+        }
+        public void UpdateCookie(string field, string value)
+        {
+            var data = GetCookieData();
+            dynamic dyParsed = JsonSerializer.Deserialize<dynamic>(data);
+            bool varBool = LookForProperty(dyParsed, field, out Type varType);
+            if (varBool && dyParsed is not null)
+            {
+                var oldDataSetting = new { id = 0 };
+                PropertyInfo[] properties = dyParsed.GetType().GetProperties();
+                foreach (var property in properties)
+                {
+                    if (property.Name != field)
+                    {
+                        if (property.PropertyType == typeof(int) || property.PropertyType == typeof(int?))
+                        {
+                            oldDataSetting = Cp(oldDataSetting, property.Name, int.Parse(property.GetValue(dyParsed, null) is null ? "0" : property.GetValue(dyParsed, null).ToString()));
+                        }
+                        else if (property.PropertyType == typeof(decimal) || property.PropertyType == typeof(decimal?))
+                        {
+                            oldDataSetting = Cp(oldDataSetting, property.Name, decimal.Parse(property.GetValue(dyParsed, null) is null ? "0" : property.GetValue(dyParsed, null).ToString()));
+                        }
+                        else if (property.PropertyType == typeof(string))
+                        {
+                            oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dyParsed, null));
+                        }
+                        else if (property.PropertyType == typeof(bool?))
+                        {
+                            oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dyParsed, null));
+                        }
+                        else if (property.PropertyType == typeof(bool))
+                        {
+                            oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dyParsed, null));
+                        }
+                    }
+                }
+                if (varType == typeof(int))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, int.Parse(value is null ? "0" : value));
+                }
+                else if (varType == typeof(decimal))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, decimal.Parse(value is null ? "0" : value));
+                }
+                else if (varType == typeof(string))
+                {
+                    oldDataSetting = Cp(oldDataSetting, field, value);
+                }
+                else if (varType == typeof(bool?))
+                {
+                    if (value == "true")
+                    {
+                        oldDataSetting = Cp(oldDataSetting, field, true);
+                    }
+                    else if (value == "false")
+                    {
+                        oldDataSetting = Cp(oldDataSetting, field, false);
+                    }
+                }
+                var option = new CookieOptions();
+                option.Expires = DateTime.Now.AddDays(10);
+                Response.Cookies.Append(CoockieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
+            }
+        }
+
+        public string GetCookieData()
+        {
+            string data = Request.Cookies[CoockieName];
+            return data;
+        }
+        public override void OnActionExecuted(ActionExecutedContext context)
+        {
+            base.OnActionExecuted(context);
+        }
+    }
+}

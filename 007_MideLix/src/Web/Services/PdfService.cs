@@ -1,0 +1,44 @@
+using DinkToPdf;
+using DinkToPdf.Contracts;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Logging;
+using RazorLight;
+using System.Threading.Tasks;
+
+namespace MideLix.Web.Services
+{
+    public interface IPdfService
+    {
+        Task<byte[]> Create(string View, object Model);
+    }
+    public class PdfService : IPdfService
+    {
+        /// <summary>
+        /// Asyncronous function
+        /// </summary>
+        /// <param name="View"></param>
+        /// <param name="Model"></param>
+        public async Task<byte[]> Create(string View, object Model)
+        {
+            var engine = new RazorLightEngineBuilder()
+              .UseEmbeddedResourcesProject(typeof(Startup))
+              .UseMemoryCachingProvider()
+              .Build();
+
+            var document = new HtmlToPdfDocument()
+            {
+                Objects =
+                {
+                    new ObjectSettings()
+                    {
+                        HtmlContent = await engine.CompileRenderAsync(View, Model),
+                        PagesCount = true
+                    }
+                }
+            };
+
+            var converter = new SynchronizedConverter(new PdfTools());
+            return converter.Convert(document);
+        }
+    }
+}

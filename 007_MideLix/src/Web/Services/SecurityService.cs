@@ -1,0 +1,50 @@
+using MideLix.Application.Interfaces.Services;
+using MideLix.Core.Common;
+using IdentityModel.Client;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
+using Microsoft.AspNetCore.Authentication.OpenIdConnect;
+using Microsoft.AspNetCore.Http;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading.Tasks;
+using IdentityServerSettings = MideLix.Web.Infrastructure.IdentityServerSettings;
+
+namespace MideLix.Web.Services
+{
+    public class SecurityService : ISecurityService
+    {
+        public async Task<AuthenticateResult> RefreshToken(AuthenticateResult authenticationInfo)
+        {
+            IdentityServerSettings identityServerSettingsAux = Settings._httpContext.HttpContext.RequestServices.GetService(typeof(IdentityServerSettings)) as IdentityServerSettings;
+            HttpClient client = new HttpClient();
+            DiscoveryDocumentResponse discoveryDocumentResponse = await client.GetDiscoveryDocumentAsync(identityServerSettingsAux.DiscoveryUrl);
+            TokenResponse tokenResponseAux = await client.RequestRefreshTokenAsync(new RefreshTokenRequest
+            {
+                ClientId = identityServerSettingsAux.ClientName,
+                Address = discoveryDocumentResponse.TokenEndpoint,
+                RefreshToken = authenticationInfo.Properties.GetTokenValue(StringConstant.RefreshToken)
+            });
+
+            if (!tokenResponseAux.IsError)
+            {
+                authenticationInfo.Properties.UpdateTokenValue(StringConstant.RefreshToken, tokenResponseAux.RefreshToken);
+                authenticationInfo.Properties.UpdateTokenValue(StringConstant.AccessToken, tokenResponseAux.AccessToken);
+
+                authenticationInfo.Properties.ExpiresUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now).Add(System.TimeSpan.FromSeconds(ISecurityService.EncryptRefreshToken.AccessTokenDuration));
+                authenticationInfo.Properties.IssuedUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now);
+
+                await Settings._httpContext.HttpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
+                await Settings._httpContext.HttpContext.SignOutAsync(OpenIdConnectDefaults.AuthenticationScheme);
+
+                return await Settings._httpContext.HttpContext.AuthenticateAsync(Microsoft.AspNetCore.Authentication.Cookies.CookieAuthenticationDefaults.AuthenticationScheme);
+            }
+            return null;
+        }
+
+        public bool IsValidToken(AuthenticateResult authenticationInfo)
+        {
+            return authenticationInfo.Properties.ExpiresUtc > System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now).Add(System.TimeSpan.FromMilliseconds(System.Math.Abs(Settings.TokenToleranceMs)));
+        }
+    }
+}
