@@ -20,6 +20,7 @@ public class User : IdentityUser<Guid>
     /// period.
     /// </summary>
     public int? PlanId { get; set; }
+    public int ViewType { get; set; }
     public ICollection<Request> Requests { get; set; }
     public Plan Plan { get; set; }
     public List<UserPlans> UserPlans { get; set; }

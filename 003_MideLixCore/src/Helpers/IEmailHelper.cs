@@ -21,9 +21,9 @@ public interface IEmailHelper
     /// </summary>
     Task<bool> SendMailAsync(string subject, string from, string displayName, string[] toList, Dictionary<string, string> tokens, string templateId, Dictionary<string, Stream> attachments);
     /// <summary>
-    /// Each notice pairs two strings, read through Item1 and Item2.
+    /// Each notice pairs a subject and a body, read by name or through Item1 and Item2.
     /// </summary>
-    Tuple<string, string> ExpiredNotice { get; }
-    Tuple<string, string> SuspendedNotice { get; }
-    Tuple<string, string> PasswordEmail { get; }
+    (string emailType, string emailMessage) ExpiredNotice { get; }
+    (string emailType, string emailMessage) SuspendedNotice { get; }
+    (string emailType, string emailMessage) PasswordEmail { get; }
 }

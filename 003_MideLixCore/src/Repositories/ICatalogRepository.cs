@@ -11,8 +11,8 @@ public interface ICatalogRepository
     /// <summary>
     /// Returns a list, while GetColoniaById returns a single colonia.
     /// </summary>
-    Task<List<Colonias>> GetColoniasById(int id);
-    Task<Colonias> GetColoniaById(int id);
+    Task<List<Colonias>> GetColoniasByCityId(int id);
+    Task<Colonias> GetColoniaById(int id, int cityId);
     Task<List<BuildingStatus>> GetBuildingStatuses();
     /// <summary>
     /// The category is an int here, whereas GetCategoria returns a decimal.
@@ -33,10 +33,10 @@ public interface ICatalogRepository
     Task<RegistroPublico> GetRegistroPublico(decimal value);
     Task<AppData> GetAppDataByColoniaId(int id);
     /// <summary>
-    /// Synchronous, unlike the other lookups, and keyed by a decimal category.
+    /// Keyed by a decimal category.
     /// </summary>
-    AppData GetAppDataByCategoria(decimal id);
-    Task<decimal> GetCategoria(int id);
+    Task<AppData> GetAppDataByCategoria(decimal id);
+    Task<decimal> GetCategoria(int id, int cityId);
     Task<decimal> GetBuildingStatusPonderation(int id);
     Task<BuildingProcess> GetBuildingProcess(int id);
     Task<TCCVVRN> GetTCCVVRNByCategory(int category);

@@ -22,5 +22,5 @@ public interface IRequestRepository
     /// <summary>
     /// Moves a request to another user and links it to a payment id.
     /// </summary>
-    Task UpdateRequestOwner(int id, Guid userId, int Payment);
+    Task<bool> UpdateRequestOwner(int id, Guid userId, int Payment);
 }

@@ -9,7 +9,7 @@ public class MigrationUtility{
         
         public static string ReadSql(string sqlFileName)
         {
-            return File.ReadAllText(Path.Combine(ReadFileHelper.AssemblyDirectory + @"\Data\SQLScripts", sqlFileName));
+            return File.ReadAllText(Path.Combine(ReadFileHelper.AssemblyDirectory, "Data", "SQLScripts", sqlFileName));
         }
 
 

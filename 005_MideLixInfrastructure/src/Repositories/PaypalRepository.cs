@@ -5,6 +5,7 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using PayPalCheckoutSdk.Orders;
 using PayPalHttp;
+using HttpResponse = PayPalHttp.HttpResponse;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,11 +1,7 @@
 using AutoMapper;
-using MideLix.Application.Account.Queries.GetUsers;
 using MideLix.Application.Interfaces;
-using MideLix.Application.Payment;
 using MideLix.Core.Entities;
 using MideLix.Core.Repositories;
-using MideLix.Core.Session;
-using MideLix.Infrastructure.Identity;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using System;

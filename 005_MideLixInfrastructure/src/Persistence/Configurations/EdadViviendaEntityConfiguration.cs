@@ -1,11 +1,12 @@
 using MideLix.Core.Entities;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace MideLix.Infrastructure.Persistence.Configurations
 {
     public class EdadViviendaEntityConfiguration : DataEntityConfig<EdadVivienda>
     {
-        public new void Configure(EntityTypeBuilder<EdadVivienda> builder)
+        public override void Configure(EntityTypeBuilder<EdadVivienda> builder)
         {
             // Maps Id to the column IdEdadVivienda.
             builder.Property(p => p.Id).HasColumnName("IdEdadVivienda");

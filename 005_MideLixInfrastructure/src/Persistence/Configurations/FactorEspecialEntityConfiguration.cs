@@ -1,11 +1,12 @@
 using MideLix.Core.Entities;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace MideLix.Infrastructure.Persistence.Configurations
 {
     public class FactorEspecialEntityConfiguration : DataEntityConfig<FactorEspecial>
     {
-        public new void Configure(EntityTypeBuilder<FactorEspecial> builder)
+        public override void Configure(EntityTypeBuilder<FactorEspecial> builder)
         {
             // Maps Id to the column IdFactorEspecial.
             builder.Property(p => p.Id).HasColumnName("IdFactorEspecial");

@@ -1,5 +1,4 @@
 using MideLix.Core.Entities;
-using MideLix.Core.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

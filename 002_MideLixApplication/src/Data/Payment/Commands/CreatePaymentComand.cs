@@ -38,9 +38,9 @@ namespace MideLix.Application.Data.Payment.Commands
     {
         readonly IPaymentRepository paymentRepository;
         readonly IMapper mapper;
-        readonly UserManager<User> userManager;
+        readonly UserManager<Core.Entities.User> userManager;
         
-        public CreatePaymentCommandCommandHandler(IMapper mapper, UserManager<User> userManager, IPaymentRepository paymentRepository)
+        public CreatePaymentCommandCommandHandler(IMapper mapper, UserManager<Core.Entities.User> userManager, IPaymentRepository paymentRepository)
         {
             this.mapper = mapper;
             this.userManager = userManager;

@@ -1,5 +1,4 @@
 using MideLix.Application.Dtos;
-using MideLix.Core.Entities.Enums;
 using Mediator;
 
 namespace MideLix.Application.Data.Request.Commands

@@ -1,7 +1,6 @@
 using AutoMapper;
 using MideLix.Application.Dtos;
 using MideLix.Application.Interfaces.Services;
-using MideLix.Core.Entities.Enums;
 using MideLix.Core.Repositories;
 using FluentValidation;
 using Mediator;
