@@ -17,7 +17,7 @@ public class ReadFileHelper
         get
         {
             var codeBase = Assembly.GetExecutingAssembly().Location;
-            var uri = new UriBuilder(codeBase);
+            var uri = new UriBuilder(new Uri(codeBase));
             if (uri.Path != null)
             {
                 var path = Uri.UnescapeDataString(uri.Path);
