@@ -224,6 +224,27 @@ public class CatalogProfile : Profile
         CreateMap<TipoConsulta, SelectDto>()
             .ForMember(d => d.Text, opt => opt.MapFrom(s => s.Description))
             .ForMember(d => d.Id, opt => opt.MapFrom(s => s.Id));
+
+        // Consulta and TipoPlan are the descriptions of the plan's navigations.
+        CreateMap<Plan, PlanDto>()
+            .ForMember(d => d.Consulta, opt => opt.MapFrom(s => s.TipoConsulta.Description))
+            .ForMember(d => d.TipoPlan, opt => opt.MapFrom(s => s.TipoPlan.Description));
+
+        CreateMap<TipoPlan, TipoPlanDto>()
+            .ForMember(d => d.Descripcion, opt => opt.MapFrom(s => s.Description));
+
+        CreateMap<TipoConsulta, TipoConsultaDto>();
+        #endregion
+        #region Locations
+        // A country is keyed by its Id, which the DTO names CountryId.
+        CreateMap<Paises, PaisDto>()
+            .ForMember(d => d.CountryId, opt => opt.MapFrom(s => s.Id));
+
+        CreateMap<Estados, EstadoDto>()
+            .ForMember(d => d.Text, opt => opt.MapFrom(s => s.Estado));
+
+        CreateMap<Ciudades, CiudadDto>()
+            .ForMember(d => d.Text, opt => opt.MapFrom(s => s.Ciudad));
         #endregion
         #endregion
     }
