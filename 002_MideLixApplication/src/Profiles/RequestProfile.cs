@@ -47,8 +47,7 @@ namespace MideLix.Application.Profiles
                 .ForMember(d => d.UtileriaM2, opt => opt.MapFrom(s => s.UtileriaM2))
                 .ForMember(d => d.VoladosM2, opt => opt.MapFrom(s => s.VoladosM2))
                 .ForMember(d => d.AlbercaM2, opt => opt.MapFrom(s => s.AlbercaM2))
-                .ForMember(d => d.InConstructionProcess, opt => opt.MapFrom(s => s.InConstructionProcess))
-                .ForMember(d => d.InConstructionProcess, opt => opt.Ignore());
+                .ForMember(d => d.InConstructionProcess, opt => opt.MapFrom(s => s.InConstructionProcess));
 
 
             // This copies every commercial-value figure for the colonia, including the min, max
