@@ -58,7 +58,7 @@ namespace MideLix.Api.Controllers
                     OrderId = command.OrderId,
                     PlanId = command.PlanId,
                     SubTotal = decimal.Parse(capture.PurchaseUnits.First().AmountWithBreakdown.AmountBreakdown.ItemTotal.Value),
-                    Total = decimal.Parse(capture.PurchaseUnits.First().AmountWithBreakdown.AmountBreakdown.ItemTotal.Value)
+                    Total = decimal.Parse(capture.PurchaseUnits.First().AmountWithBreakdown.Value)
                 });
 
                 await Sender.Send(new AddUserPlanCommand()
