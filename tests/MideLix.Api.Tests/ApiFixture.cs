@@ -16,6 +16,8 @@ public class ApiFixture : IAsyncLifetime
 {
     public const string AdminId = "00000000-0000-0000-0000-000000000001";
     public const string AdminEmail = "admin@midelix.local";
+    public const string ClientId = "00000000-0000-0000-0000-000000000002";
+    public const string ClientEmail = "cliente@midelix.local";
     private const string StandInUrl = "http://127.0.0.1:5101";
     private static readonly string Database = Environment.GetEnvironmentVariable("MIDELIX_TEST_DB") ?? "Server=127.0.0.1;Port=3306;User=midelix;Password=midelix";
     private Process standIn;
