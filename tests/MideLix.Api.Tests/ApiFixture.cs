@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Reflection;
+using MideLix.Application.Dtos;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using MySqlConnector;
@@ -72,6 +73,16 @@ public class ApiFixture : IAsyncLifetime
         var client = Factory.CreateClient();
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token.access_token);
         return client;
+    }
+
+    /// <summary>
+    /// A user created through the API by the admin, as the API answers it by e-mail.
+    /// </summary>
+    public async Task<UserDto> CreateUser(string email, string role = "Cliente")
+    {
+        var admin = await Client();
+        (await admin.PostAsJsonAsync("api/Users", new { correo = email, nombre = "Prueba", apellido = "Usuario", password = "Segura#2026", role })).EnsureSuccessStatusCode();
+        return await admin.GetFromJsonAsync<UserDto>($"api/Users/email/{email}");
     }
 
     /// <summary>

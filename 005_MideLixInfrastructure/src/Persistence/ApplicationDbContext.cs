@@ -122,7 +122,7 @@ namespace MideLix.Infrastructure.Persistence
             return SaveChangesAsync();
         }
 
-        public override Task<int> SaveChangesAsync(CancellationToken cancellationToken = new CancellationToken())
+        public override async Task<int> SaveChangesAsync(CancellationToken cancellationToken = new CancellationToken())
         {
             try
             {
@@ -131,15 +131,12 @@ namespace MideLix.Infrastructure.Persistence
                 // state is no longer Added.
                 var userId = IsNewUserInRole();
 
-                // The save task is returned without being awaited, so the catch blocks below only
-                // see exceptions thrown synchronously while the save starts.
-                var result = base.SaveChangesAsync(cancellationToken);
+                var result = await base.SaveChangesAsync(cancellationToken);
+                // The role link's copied ids are filled once the save has stored the row, before
+                // the caller goes on with this context.
                 if(!string.IsNullOrEmpty(userId))
                 {
-                  // The continuation runs whether the save succeeded or failed, and its result is
-                  // not observed by the caller.
-                  result.ContinueWith(a =>
-                   UpdateRoleIdAndUserId(userId), cancellationToken);
+                  UpdateRoleIdAndUserId(userId);
                 }
 
                 return result;
