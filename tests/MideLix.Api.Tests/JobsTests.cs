@@ -1,0 +1,65 @@
+using System.Net.Http.Json;
+using MideLix.Application.Dtos;
+using MideLix.Application.HostedServices;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+
+namespace MideLix.Api.Tests;
+
+/// <summary>
+/// Each job is the instance the program's host created and started; a test runs it once.
+/// </summary>
+[Collection(nameof(ApiCollection))]
+public class JobsTests
+{
+    private readonly ApiFixture api;
+
+    public JobsTests(ApiFixture api) => this.api = api;
+
+    private T Job<T>() => api.Factory.Services.GetServices<IHostedService>().OfType<T>().Single();
+
+    [Fact]
+    public async Task An_expired_active_code_is_deactivated_and_a_current_one_is_not()
+    {
+        var admin = await api.Client();
+        var expired = await (await admin.PostAsJsonAsync("api/Codes", new { code = "CADUCO", discount = 10, startDate = "2026-01-01", endDate = DateTime.UtcNow.AddDays(-1), validUses = 1, active = true })).Content.ReadFromJsonAsync<CodeDto>();
+        var current = await (await admin.PostAsJsonAsync("api/Codes", new { code = "VIGENTE", discount = 10, startDate = "2026-01-01", endDate = DateTime.UtcNow.AddDays(1), validUses = 1, active = true })).Content.ReadFromJsonAsync<CodeDto>();
+
+        await Job<UpdateCodeStatusJob>().DoWork(CancellationToken.None);
+
+        Assert.False((await admin.GetFromJsonAsync<CodeDto>($"api/Codes/{expired.Id}")).Active);
+        Assert.True((await admin.GetFromJsonAsync<CodeDto>($"api/Codes/{current.Id}")).Active);
+    }
+
+    [Fact]
+    public async Task A_payment_due_in_five_days_is_reminded_and_one_due_today_suspends_its_user()
+    {
+        var admin = await api.Client();
+        var soon = await api.CreateUser("hugo@midelix.local");
+        var today = await api.CreateUser("ines@midelix.local");
+        foreach (var (user, due) in new[] { (soon, DateTime.Today.AddDays(5)), (today, DateTime.Today) })
+            await admin.PostAsJsonAsync("api/Payments", new { userId = user.Id, planId = 1, subTotal = 500, total = 500, pagoPendiente = true, fechaLimitePago = due });
+
+        await Job<PendingPaymentsJob>().DoWork(CancellationToken.None);
+
+        var reminder = (await api.MailsTo("hugo@midelix.local", 2)).Last();
+        var suspension = (await api.MailsTo("ines@midelix.local", 2)).Last();
+        Assert.Equal("Fecha Límite de Pago próxima a vencer", reminder.Subject);
+        Assert.False((await admin.GetFromJsonAsync<UserDto>($"api/Users/{soon.Id}")).Deleted);
+        Assert.StartsWith("Servicio Suspendido", suspension.Subject);
+        Assert.Contains("Hola, Prueba Usuario.", suspension.Body);
+        Assert.True((await admin.GetFromJsonAsync<UserDto>($"api/Users/{today.Id}")).Deleted);
+    }
+
+    [Fact]
+    public async Task The_cache_is_empty_after_the_cache_job()
+    {
+        var cache = api.Factory.Services.GetRequiredService<IMemoryCache>();
+        cache.Set("entry", 1);
+
+        await Job<ClearCacheMemoryJob>().DoWork(CancellationToken.None);
+
+        Assert.False(cache.TryGetValue("entry", out _));
+    }
+}
