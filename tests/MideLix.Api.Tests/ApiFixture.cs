@@ -28,7 +28,7 @@ public class ApiFixture : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        var root = AppContext.BaseDirectory[..AppContext.BaseDirectory.IndexOf("/tests/", StringComparison.Ordinal)];
+        var root = AppContext.BaseDirectory[..AppContext.BaseDirectory.LastIndexOf("/tests/", StringComparison.Ordinal)];
         var configuration = typeof(ApiFixture).Assembly.GetCustomAttribute<AssemblyConfigurationAttribute>().Configuration;
         standIn = Process.Start(new ProcessStartInfo("dotnet", $"{root}/stubs/StandInServer/bin/{configuration}/net10.0/StandInServer.dll --urls {StandInUrl}")
         {
