@@ -47,7 +47,7 @@ public class JobsTests
         var suspension = (await api.MailsTo("ines@midelix.local", 2)).Last();
         Assert.Equal("Fecha Límite de Pago próxima a vencer", reminder.Subject);
         Assert.False((await admin.GetFromJsonAsync<UserDto>($"api/Users/{soon.Id}")).Deleted);
-        Assert.StartsWith("Servicio Suspendido", suspension.Subject);
+        Assert.Equal("Servicio Suspendido Prueba Usuario, ", suspension.Subject);
         Assert.Contains("Hola, Prueba Usuario.", suspension.Body);
         Assert.True((await admin.GetFromJsonAsync<UserDto>($"api/Users/{today.Id}")).Deleted);
     }

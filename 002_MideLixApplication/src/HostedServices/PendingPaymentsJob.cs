@@ -62,7 +62,7 @@ namespace MideLix.Application.HostedServices
                 if(pendiente.FechaLimitePago == DateTime.Today)
                 {
                     await _userRepository.DeleteUser(usuario.Id.ToString());
-                    await _emailHelper.SendMailAsync(_emailHelper.SuspendedNotice.emailType, "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
+                    await _emailHelper.SendMailAsync(_emailHelper.SuspendedNotice.emailType.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company), "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
                 _emailHelper.SuspendedNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company));
                 }
             }
