@@ -85,6 +85,8 @@ namespace MideLix.Api.Controllers
 
                 if (string.IsNullOrEmpty(id))
                     id = userManager.GetUserId(HttpContext.User);
+                if (!string.Equals(id, userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase))
+                    return Forbid();
 
 
                 data = await Sender.Send(new GetPaymentByUserQuery()

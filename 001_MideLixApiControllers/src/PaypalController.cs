@@ -88,7 +88,8 @@ namespace MideLix.Api.Controllers
         {
             var data = await Sender.Send(new GetOrderDetail
             {
-                OrderId = order
+                OrderId = order,
+                Debug = settings.Value.PayPalSandbox
             });
 
             var jsonObject = JsonConvert.SerializeObject(data);

@@ -44,6 +44,7 @@ namespace MideLix.Api.Controllers
         [Authorize(Roles = "Admin")]
         public async Task<IActionResult> UpdatePlan(int id, [FromBody] UpdatePlanCommand command)
         {
+            command.Id = id;
             var plan = await Sender.Send(command);
 
             return Ok(plan);
@@ -74,6 +75,7 @@ namespace MideLix.Api.Controllers
         [Authorize(Roles = "Admin")]
         public async Task<IActionResult> UpdateTipoPlan(HandleTipoPlanCommand command, int id)
         {
+            command.Id = id;
             var tipoPlan = await Sender.Send(command);
 
             return Ok(tipoPlan);
@@ -92,6 +94,7 @@ namespace MideLix.Api.Controllers
         [Authorize(Roles = "Admin")]
         public async Task<IActionResult> UpdateTipoConsulta(HandleTipoConsultaCommand command, int id)
         {
+            command.Id = id;
             var tipoConsulta = await Sender.Send(command);
 
             return Ok(tipoConsulta);
@@ -121,6 +124,7 @@ namespace MideLix.Api.Controllers
                 Id = id
             });
 
+            if (TipoPlan.Count == 0) return NotFound();
             return Ok(TipoPlan[0]);
         }
 
@@ -132,6 +136,7 @@ namespace MideLix.Api.Controllers
                 Id = id
             });
 
+            if (TipoConsulta.Count == 0) return NotFound();
             return Ok(TipoConsulta[0]);
         }
 

@@ -52,6 +52,7 @@ namespace MideLix.Api.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateRequest(int id, [FromBody] UpdateRequestCommand command)
         {
+            if (!HttpContext.User.IsInRole("Admin") && !string.Equals((await Sender.Send(new GetRequestByIdQuery() { Id = id }))?.User?.Id.ToString(), userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase)) return Forbid();
             command.Id = id;
             var result = await Sender.Send(command);
             return Ok(result);
@@ -95,6 +96,7 @@ namespace MideLix.Api.Controllers
             else
             {
                 if (string.IsNullOrEmpty(id)) id = userManager.GetUserId(HttpContext.User);
+                if (!string.Equals(id, userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase)) return Forbid();
                 result = await Sender.Send(new GetRequestByUserQuery() { UserId = id });
             }
             return Ok(result);
@@ -122,6 +124,7 @@ namespace MideLix.Api.Controllers
         public async Task<IActionResult> GetMotivoConsulta(int id)
         {
             var result = await Sender.Send(new GetAllMotivoConsultaQuery() { Id = id });
+            if (result.Count == 0) return NotFound();
             return Ok(result[0]);
         }
 

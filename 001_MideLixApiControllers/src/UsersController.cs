@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using System;
+using System.Security.Claims;
 using System.Threading.Tasks;
 
 namespace MideLix.Api.Controllers
@@ -99,6 +100,8 @@ namespace MideLix.Api.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateUser(string id, [FromBody] UpdateUserCommand command)
         {
+            if (!User.IsInRole("Admin") && !string.Equals(id, User.FindFirstValue(ClaimTypes.NameIdentifier), StringComparison.OrdinalIgnoreCase)) return Forbid();
+            command.Id = id;
             if (command.OnlyPassword) command.Password = settings.Value.DefaultPassword;
             var result = await Sender.Send(command);
             return Ok(result);
@@ -109,6 +112,7 @@ namespace MideLix.Api.Controllers
         /// </summary>
         /// <param name="id">Id del usuario a eliminar</param>
         /// <returns>Valor booleano si la operación fue exitosa.</returns>
+        [Authorize(Roles = "Admin")]
         [HttpDelete("{id}")]
         public async Task<IActionResult> DeleteUser(string id)
         {
@@ -121,6 +125,7 @@ namespace MideLix.Api.Controllers
         /// </summary>
         /// <param name="id">Id del usuario a activar</param>
         /// <returns>Valor booleano si la operación fue existosa</returns>
+        [Authorize(Roles = "Admin")]
         [HttpPut("Activate/{id}")]
         public async Task<IActionResult> ActivateUser(string id)
         {
@@ -133,6 +138,7 @@ namespace MideLix.Api.Controllers
         /// </summary>
         /// <param name="id">Id del usuario a activar</param>
         /// <returns>Valor booleano si la operación fue existosa</returns>
+        [Authorize(Roles = "Admin")]
         [HttpPut("Unblock/{id}")]
         public async Task<IActionResult> UnblockUser(string id)
         {
@@ -161,6 +167,7 @@ namespace MideLix.Api.Controllers
         [HttpPost("{id}/Password")]
         public async Task<IActionResult> Password(string id, [FromBody] MideLix.Application.Dtos.UserPassword userPassword)
         {
+            if (!User.IsInRole("Admin") && !string.Equals(id, User.FindFirstValue(ClaimTypes.NameIdentifier), StringComparison.OrdinalIgnoreCase)) return Forbid();
             var result = await Sender.Send(new UpdateUserPasswordCommand() { Id = id, Password = userPassword.password });
             return Ok(result);
         }

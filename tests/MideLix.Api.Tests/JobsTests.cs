@@ -1,9 +1,12 @@
 using System.Net.Http.Json;
 using MideLix.Application.Dtos;
 using MideLix.Application.HostedServices;
+using MideLix.Application.Interfaces.HostedServices;
+using MideLix.Core.Helpers;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging.Abstractions;
 
 namespace MideLix.Api.Tests;
 
@@ -27,9 +30,39 @@ public class JobsTests
         var current = await (await admin.PostAsJsonAsync("api/Codes", new { code = "VIGENTE", discount = 10, startDate = "2026-01-01", endDate = DateTime.UtcNow.AddDays(1), validUses = 1, active = true })).Content.ReadFromJsonAsync<CodeDto>();
 
         await Job<UpdateCodeStatusJob>().DoWork(CancellationToken.None);
+        var deactivated = (await admin.GetFromJsonAsync<CodeDto>($"api/Codes/{expired.Id}")).Active;
+        // Activated again by hand, the expired code is deactivated by the next run as well.
+        await admin.PutAsJsonAsync($"api/Codes/{expired.Id}", new { id = expired.Id, code = "CADUCO", discount = 10, startDate = "2026-01-01", endDate = expired.EndDate, validUses = 1, active = true });
+        await Job<UpdateCodeStatusJob>().DoWork(CancellationToken.None);
 
+        Assert.False(deactivated);
         Assert.False((await admin.GetFromJsonAsync<CodeDto>($"api/Codes/{expired.Id}")).Active);
         Assert.True((await admin.GetFromJsonAsync<CodeDto>($"api/Codes/{current.Id}")).Active);
+    }
+
+    [Fact]
+    public async Task A_job_whose_next_run_is_years_away_starts_and_stops()
+    {
+        var config = new ScheduleConfig<ClearCacheMemoryJob> { CronExpression = "0 0 29 2 *", TimeZoneInfo = TimeZoneInfo.Utc };
+        using var job = new ClearCacheMemoryJob(config, NullLogger<ClearCacheMemoryJob>.Instance, api.Factory.Services.GetRequiredService<IServiceScopeFactory>());
+
+        await job.StartAsync(CancellationToken.None);
+        await job.StopAsync(CancellationToken.None);
+    }
+
+    [Fact]
+    public void An_image_stream_that_arrives_in_pieces_is_read_whole()
+    {
+        var data = Enumerable.Range(0, 100).Select(i => (byte)i).ToArray();
+        using var scope = api.Factory.Services.CreateScope();
+
+        Assert.Equal(data, scope.ServiceProvider.GetRequiredService<IFunctions>().ConvertImage(new PiecesStream(data)));
+    }
+
+    private class PiecesStream(byte[] data) : MemoryStream(data)
+    {
+        public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 7));
+        public override int Read(Span<byte> buffer) => base.Read(buffer[..Math.Min(buffer.Length, 7)]);
     }
 
     [Fact]

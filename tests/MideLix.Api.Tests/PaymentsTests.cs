@@ -71,6 +71,7 @@ public class PaymentsTests
         Assert.Equal((true, (DateTime?)DateTime.Today.AddDays(30)), (pending.PagoPendiente, pending.FechaLimitePago));
         Assert.Contains(all, p => p.Id == payment.Id);
         Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("api/Payments")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync($"api/Payments/User/{ApiFixture.AdminId}")).StatusCode);
     }
 
     [Fact]

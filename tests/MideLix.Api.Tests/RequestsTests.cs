@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http.Json;
 using MideLix.Application.Dtos;
 
@@ -50,6 +51,7 @@ public class RequestsTests
         var created = await (await client.PostAsJsonAsync("api/Requests", Input(user.Correo))).Content.ReadFromJsonAsync<RequestDto>();
         var stored = await client.GetFromJsonAsync<RequestDto>($"api/Requests/{created.Id}");
         var mine = await client.GetFromJsonAsync<List<RequestDto>>($"api/Requests/User/{user.Id}");
+        var others = await client.GetAsync($"api/Requests/User/{ApiFixture.AdminId}");
 
         Assert.Equal(new decimal?[] { 1879000m, 1879000m, 2853000m, 2853000m }, Totals(stored));
         Assert.Equal((1691100m, 2066900m, 12526.67m), (stored.ColoniaComercialCatastral.ValorMinimoRecomendado.Value, stored.ColoniaComercialCatastral.ValorMaximoRecomendado.Value, stored.ColoniaComercialCatastral.ValorCasoRenta.Value));
@@ -57,24 +59,28 @@ public class RequestsTests
         Assert.Equal(11887.5m, stored.ColoniaComercial.ValorCasoRenta);
         Assert.Equal((user.Id, "Compra"), (stored.User.Id, stored.MotivoConsulta.Descripcion));
         Assert.Equal(new[] { created.Id }, mine.Select(r => r.Id));
+        Assert.Equal(HttpStatusCode.Forbidden, others.StatusCode);
     }
 
     [Fact]
     public async Task The_detail_factors_adjust_the_values_and_an_update_recomputes_them()
     {
         var admin = await api.Client();
+        var cliente = await api.Client(ApiFixture.ClientId, ApiFixture.ClientEmail, "Cliente");
 
         var created = await (await admin.PostAsJsonAsync("api/Requests", Input(ApiFixture.AdminEmail, detail: true))).Content.ReadFromJsonAsync<RequestDto>();
         var update = Input(ApiFixture.AdminEmail);
         update["landArea"] = 100;
+        var foreign = await cliente.PutAsJsonAsync($"api/Requests/{created.Id}", Input(ApiFixture.AdminEmail));
         var updated = await (await admin.PutAsJsonAsync($"api/Requests/{created.Id}", update)).Content.ReadFromJsonAsync<RequestDto>();
         var stored = await admin.GetFromJsonAsync<RequestDto>($"api/Requests/{created.Id}");
 
         // Cadastral: land 4500 and construction 4500 per m² give 1,727,000, within 1,554,300 to
         // 1,899,700; 16 points sit 4 steps of 21,587.5 below the maximum: 1,813,350. The category
-        // figure keeps the unadjusted land and construction: 1,876,500. Commercial alike: 2,758,350
-        // and 2,853,000.
-        Assert.Equal(new decimal?[] { 1813350m, 1876500m, 2758350m, 2853000m }, Totals(created));
+        // figure keeps the unadjusted land, common area and construction: 1,879,000. Commercial
+        // alike: 2,758,350 and 2,853,000.
+        Assert.Equal(new decimal?[] { 1813350m, 1879000m, 2758350m, 2853000m }, Totals(created));
+        Assert.Equal(HttpStatusCode.Forbidden, foreign.StatusCode);
         // 100 m² less land, without details: 500,000 less cadastral and 700,000 less commercial.
         Assert.Equal(new decimal?[] { 1379000m, 1379000m, 2153000m, 2153000m }, Totals(stored));
         Assert.Equal(100, updated.LandArea);

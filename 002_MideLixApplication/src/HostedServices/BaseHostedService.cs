@@ -16,6 +16,7 @@ namespace MideLix.Application.HostedServices
         private System.Timers.Timer _timer;
         private readonly CronExpression _expression;
         private readonly TimeZoneInfo _timeZoneInfo;
+        private CancellationTokenSource _stopping;
 
         public abstract Task DoWork(CancellationToken cancellationToken);
 
@@ -41,18 +42,27 @@ namespace MideLix.Application.HostedServices
                     return;
                 }
                 // Example: next at 02:00:00 and now 01:59:30 gives an interval of 30000 ms. The
-                // interval cannot exceed Int32.MaxValue ms, about 24.8 days.
-                _timer = new System.Timers.Timer(delay.TotalMilliseconds);
+                // interval cannot exceed Int32.MaxValue ms, about 24.8 days, so a later occurrence
+                // is reached in steps of at most that, with no work done in between.
+                _timer = new System.Timers.Timer(Math.Min(delay.TotalMilliseconds, int.MaxValue));
                 _timer.Elapsed += async (sender, args) =>
                 {
                     _timer.Dispose();  // reset and dispose timer
                     _timer = null;
 
                     // Cancellation is checked before the work and again before rescheduling, so a
-                    // stop during DoWork ends the chain.
-                    if (!cancellationToken.IsCancellationRequested)
+                    // stop during DoWork ends the chain. A failed run does not end it either: an
+                    // exception left to this handler would end the process.
+                    if (!cancellationToken.IsCancellationRequested && delay.TotalMilliseconds <= int.MaxValue)
                     {
-                        await DoWork(cancellationToken);
+                        try
+                        {
+                            await DoWork(cancellationToken);
+                        }
+                        catch (Exception exception)
+                        {
+                            Console.Error.WriteLine($"{GetType().Name} failed: {exception}");
+                        }
                     }
 
                     if (!cancellationToken.IsCancellationRequested)
@@ -72,12 +82,15 @@ namespace MideLix.Application.HostedServices
 
         public virtual async Task StartAsync(CancellationToken cancellationToken)
         {
-            await ScheduleJob(cancellationToken);
+            _stopping = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+            await ScheduleJob(_stopping.Token);
         }
 
         public virtual async Task StopAsync(CancellationToken cancellationToken)
         {
-            // Only stops a pending timer. A DoWork call already running is not awaited.
+            // Stops a pending timer and cancels the runs' token, so a DoWork call already running
+            // is not rescheduled; it is not awaited.
+            _stopping?.Cancel();
             _timer?.Stop();
             await Task.CompletedTask;
         }

@@ -23,7 +23,9 @@ namespace MideLix.Application.HostedServices
         {
             this.logger = logger;
             // Resolved once here, so every run clears this same IMemoryCache instance.
-            memoryCache = factory.CreateScope().ServiceProvider.GetRequiredService<IMemoryCache>();
+            // The cache is a singleton, so it outlives the scope it is resolved from.
+            using (var scope = factory.CreateScope())
+                memoryCache = scope.ServiceProvider.GetRequiredService<IMemoryCache>();
         }
         public override Task StartAsync(CancellationToken cancellationToken)
         {

@@ -18,15 +18,13 @@ namespace MideLix.Application.HostedServices
     public class PendingPaymentsJob : BaseHostedService
     {
         private readonly ILogger<PendingPaymentsJob> logger;
-        private readonly IUserRepository _userRepository;
-        private readonly IEmailHelper _emailHelper;
+        private readonly IServiceScopeFactory _factory;
         public PendingPaymentsJob(IScheduleConfig<PendingPaymentsJob> config, ILogger<PendingPaymentsJob> logger, IServiceScopeFactory factory)
             : base(config.CronExpression, config.TimeZoneInfo)
         {
             this.logger = logger;
-            // Both dependencies are resolved once and shared by every run.
-            _userRepository = factory.CreateScope().ServiceProvider.GetRequiredService<IUserRepository>();
-            _emailHelper = factory.CreateScope().ServiceProvider.GetRequiredService<IEmailHelper>();
+            // Each run resolves both dependencies from a scope of its own, disposed when the run ends.
+            _factory = factory;
         }
 
         public override Task StartAsync(CancellationToken cancellationToken)
@@ -38,7 +36,10 @@ namespace MideLix.Application.HostedServices
         public override async Task DoWork(CancellationToken cancellationToken)
         {
             logger.LogInformation("Pending PaymentsJob Check for expired codes");
-            var usuarios = await _userRepository.GetUsers();
+            using var scope = _factory.CreateScope();
+            var userRepository = scope.ServiceProvider.GetRequiredService<IUserRepository>();
+            var emailHelper = scope.ServiceProvider.GetRequiredService<IEmailHelper>();
+            var usuarios = await userRepository.GetUsers();
             var hoy = DateTime.Today;
             // Comparisons are exact dates at midnight. A run on the 10th matches a due date of the
             // 15th at 00:00; a due date with a time part never matches.
@@ -54,16 +55,16 @@ namespace MideLix.Application.HostedServices
                 // sends nothing.
                 if (pendiente.FechaLimitePago == fechaProximaVencer)
                 {
-                    await _emailHelper.SendMailAsync(_emailHelper.ExpiredNotice.emailType, "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
-                _emailHelper.ExpiredNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName));
+                    await emailHelper.SendMailAsync(emailHelper.ExpiredNotice.emailType, "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
+                emailHelper.ExpiredNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName));
                 }
                 // The user is deleted before the notice is sent, so a failed e-mail still leaves
                 // the user deleted.
                 if(pendiente.FechaLimitePago == DateTime.Today)
                 {
-                    await _userRepository.DeleteUser(usuario.Id.ToString());
-                    await _emailHelper.SendMailAsync(_emailHelper.SuspendedNotice.emailType.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company), "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
-                _emailHelper.SuspendedNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company));
+                    await userRepository.DeleteUser(usuario.Id.ToString());
+                    await emailHelper.SendMailAsync(emailHelper.SuspendedNotice.emailType.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company), "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
+                emailHelper.SuspendedNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company));
                 }
             }
         }

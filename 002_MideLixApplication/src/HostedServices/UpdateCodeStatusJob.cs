@@ -14,13 +14,13 @@ namespace MideLix.Application.HostedServices
     public class UpdateCodeStatusJob : BaseHostedService
     {
         private readonly ILogger<UpdateCodeStatusJob> logger;
-        private readonly ICodeRepository codeRepository;
+        private readonly IServiceScopeFactory factory;
         public UpdateCodeStatusJob(IScheduleConfig<UpdateCodeStatusJob> config, ILogger<UpdateCodeStatusJob> logger, IServiceScopeFactory factory)
             : base(config.CronExpression, config.TimeZoneInfo)
         {
             this.logger = logger;
-            // Resolved once, so every run uses the same repository instance.
-            codeRepository = factory.CreateScope().ServiceProvider.GetRequiredService<ICodeRepository>();
+            // Each run resolves the repository from a scope of its own, disposed when the run ends.
+            this.factory = factory;
         }
 
         public override Task StartAsync(CancellationToken cancellationToken)
@@ -29,12 +29,12 @@ namespace MideLix.Application.HostedServices
             return base.StartAsync(cancellationToken);
         }
 
-        public override Task DoWork(CancellationToken cancellationToken)
+        public override async Task DoWork(CancellationToken cancellationToken)
         {
             logger.LogInformation($"{nameof(UpdateCodeStatusJob)} Check for expired codes");
-            // Returns the repository task so the base scheduler awaits it before scheduling the
-            // next run.
-            return codeRepository.CheckForExpiredCodes();
+            // Awaited, so the base scheduler schedules the next run only after this one ends.
+            using var scope = factory.CreateScope();
+            await scope.ServiceProvider.GetRequiredService<ICodeRepository>().CheckForExpiredCodes();
         }
 
         public override Task StopAsync(CancellationToken cancellationToken)

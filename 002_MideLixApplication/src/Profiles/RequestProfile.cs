@@ -182,7 +182,7 @@ namespace MideLix.Application.Profiles
                 .ForMember(m => m.UpdatedAt, opt => opt.Ignore())
                 .ForMember(m => m.UpdatedBy, opt => opt.Ignore())
                 .ForMember(m => m.Request, opt => opt.Ignore())
-                .ForMember(m => m.Deleted, opt => opt.MapFrom(mc => mc.Activo));
+                .ForMember(m => m.Deleted, opt => opt.MapFrom(mc => !mc.Activo));
 
             // The whole DTO is built inside ConstructUsing, and ForAllMembers(Ignore) then stops
             // AutoMapper from mapping any member a second time by name. A new RequestDto property

@@ -26,7 +26,10 @@ namespace MideLix.Application.Services
                 client.SetBearerToken(token);
                
                 // The address is the token service's ApiUrl, then "api/$", then the given url.
-                HttpResponseMessage response = await client.GetAsync(tokenService.ApiUrl + "api/$" + url);
+                // The method and the data, as JSON, go as the caller gives them.
+                var request = new HttpRequestMessage(new System.Net.Http.HttpMethod(method.ToString().ToUpperInvariant()), tokenService.ApiUrl + "api/$" + url);
+                if (data != null) request.Content = new StringContent(JsonConvert.SerializeObject(data), System.Text.Encoding.UTF8, "application/json");
+                HttpResponseMessage response = await client.SendAsync(request);
 
                 // Any status outside 2xx throws a plain Exception, so callers get a T only on
                 // success.

@@ -102,11 +102,10 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         var causaRenta = cicValorTotalPropiedad * PI / 12;
 
         // The category-based figures use the unadjusted catalogue land and construction prices,
-        // with no construction delta. The common-area term still uses the adjusted land price from
-        // line 72.
+        // with no construction delta, for the common area too.
         var cjPrecioTerrenom2 = Convert.ToDecimal(request.LandArea) * (colonia?.ValorM2 ?? 0);
         var cjPrecioTerrenoConstm2 = Convert.ToDecimal(request.ConstructionArea) * (tccvvrn?.Construccion ?? 0) * buildingStatusPonderation;
-        var cjVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * precioM2TerrenoFull * 0.5M;
+        var cjVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * (colonia?.ValorM2 ?? 0) * 0.5M;
 
         var cjValorTotalPropiedad = cjPrecioTerrenom2 + cjPrecioTerrenoConstm2 + cjVentaTerrenoComunes + (cjPrecioTerrenoConstm2 * 0.10M) + constAdditionaSum + constProcessSum;
         var cjMv = cjValorTotalPropiedad * 0.90M;

@@ -27,14 +27,14 @@ namespace MideLix.Application.Services
 
         public async Task<UserModel> CreateUser(FormUserModel userModel)
         {
-            var response = await GetData<UserModel>(tokenService.ApiUrl + "api/Users");
+            var response = await PostData<UserModel>(tokenService.ApiUrl + "api/Users", JsonConvert.SerializeObject(userModel));
             return response.Result;
         }
 
         public async Task<string> GetSmsToken(string email)
         {
-            // Sends the address under the JSON key "user", as {"user":"<email>"}.
-            var json = JsonConvert.SerializeObject(new { user = email });
+            // Sends the address under the JSON key the API reads, as {"email":"<email>"}.
+            var json = JsonConvert.SerializeObject(new { email });
             var response = await PostData<UserSmsToken>(tokenService.ApiUrl + "api/Users/GetSmsToken", json);
             // Result is dereferenced with no null check, so a null Result surfaces here as a
             // NullReferenceException.

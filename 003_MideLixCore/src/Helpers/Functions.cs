@@ -13,7 +13,7 @@ public class Functions : IFunctions
     public byte[] ConvertImage(Stream file)
     {
         byte[] Bytes = new byte[file.Length];
-        file.Read(Bytes, 0, Convert.ToInt32(file.Length));
+        file.ReadExactly(Bytes, 0, Convert.ToInt32(file.Length));
         file.Close();
         return Bytes;
     }

@@ -76,14 +76,14 @@ public class EmailHelper : IEmailHelper
             if (Response.StatusCode != HttpStatusCode.Accepted)
             {
                 var responseBody = await Response.Body.ReadAsStringAsync();
-                logger.LogError($"error Sending Email to {toList}", new Exception(responseBody));
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)}");
                 return result;
             }
             result = true;
         }
         catch (Exception ex)
         {
-            logger.LogError($"error Sending Email to {toList}", ex);
+            logger.LogError(ex, $"error Sending Email to {string.Join(",", toList)}");
         }
 
         return result;
@@ -124,7 +124,7 @@ public class EmailHelper : IEmailHelper
             if (Response.StatusCode != HttpStatusCode.Accepted)
             {
                 var responseBody = await Response.Body.ReadAsStringAsync();
-                logger.LogError($"error Sending Email to {string.Join(",", toList)} code:{Response.StatusCode}", new Exception(responseBody));
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{Response.StatusCode}");
                 return result;
             }
             result = true;
@@ -132,7 +132,7 @@ public class EmailHelper : IEmailHelper
         }
         catch (Exception ex)
         {
-            logger.LogError("error Sending Email to " + string.Join(",", toList), ex);
+            logger.LogError(ex, "error Sending Email to " + string.Join(",", toList));
         }
 
         return result;
@@ -147,8 +147,8 @@ public class EmailHelper : IEmailHelper
         var user = context.HttpContext.User;
         if (user != null && context.HttpContext.User.Identity.IsAuthenticated)
         {
-            userId = context.HttpContext.User.FindFirst(ClaimTypes.NameIdentifier).Value;
-            userEmail = context.HttpContext.User.FindFirst(ClaimTypes.Email).Value;
+            userId = context.HttpContext.User.FindFirst(ClaimTypes.NameIdentifier)?.Value;
+            userEmail = context.HttpContext.User.FindFirst(ClaimTypes.Email)?.Value;
         }
 
         var site = context.HttpContext.Request.Scheme + "://" + context.HttpContext.Request.Host.Value + "/";
@@ -187,14 +187,14 @@ public class EmailHelper : IEmailHelper
             if (response.StatusCode != HttpStatusCode.Accepted)
             {
                 var responseBody = await response.Body.ReadAsStringAsync();
-                logger.LogError($"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}", new Exception(responseBody));
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}");
                 return result;
             }
             result = true;
         }
         catch (Exception ex)
         {
-            logger.LogError("error Sending Email to " + string.Join(",", toList), ex);
+            logger.LogError(ex, "error Sending Email to " + string.Join(",", toList));
         }
 
         return result;
@@ -230,14 +230,14 @@ public class EmailHelper : IEmailHelper
             if (response.StatusCode != HttpStatusCode.Accepted)
             {
                 var responseBody = await response.Body.ReadAsStringAsync();
-                logger.LogError($"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}", new Exception(responseBody));
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}");
                 return false;
             }
             return true;
         }
         catch (Exception ex)
         {
-            logger.LogError("error Sending Email to " + string.Join(",", toList), ex);
+            logger.LogError(ex, "error Sending Email to " + string.Join(",", toList));
             return false;
         }
     }
@@ -287,7 +287,7 @@ public class EmailHelper : IEmailHelper
             if (response.StatusCode != HttpStatusCode.Accepted)
             {
                 var responseBody = await response.Body.ReadAsStringAsync();
-                logger.LogError($"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}", new Exception(responseBody));
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}");
                 return result;
             }
 
@@ -295,7 +295,7 @@ public class EmailHelper : IEmailHelper
         }
         catch (Exception ex)
         {
-            logger.LogError("error Sending Email to " + string.Join(",", toList), ex);
+            logger.LogError(ex, "error Sending Email to " + string.Join(",", toList));
         }
 
         return result;

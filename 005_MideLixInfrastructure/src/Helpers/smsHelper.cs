@@ -33,7 +33,7 @@ public class SmsHelper : ISmsHelper
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", base64);
             var jsonRequest = new { to, msg };
             var jsonContent = new StringContent(JsonConvert.SerializeObject(jsonRequest), Encoding.UTF8, "application/json");
-            await client.PostAsync($"{Url}/sms", jsonContent);
+            (await client.PostAsync($"{Url}/sms", jsonContent)).EnsureSuccessStatusCode();
         }
         finally
         {

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace MideLix.Infrastructure.Migrations
 {
-    [DbContext(typeof(ApplicationDbContext))]
-    [Migration("20210812143159_AddCatastroTables")]
     public partial class AddCatastroTables : Migration
     {
     }

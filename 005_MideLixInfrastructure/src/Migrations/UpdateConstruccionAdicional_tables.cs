@@ -43,6 +43,10 @@ namespace MideLix.Infrastructure.Migrations
                 precision: 15,
                 scale: 2,
                 nullable: true);
+
+            migrationBuilder.DropColumn(
+                name: "Activo",
+                table: "MotivoConsulta");
         }
 
         /// <inheritdoc />

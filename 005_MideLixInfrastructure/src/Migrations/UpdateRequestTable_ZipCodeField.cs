@@ -7,8 +7,6 @@ using MideLix.Infrastructure.Persistence;
 
 namespace MideLix.Infrastructure.Migrations
 {
-    [DbContext(typeof(ApplicationDbContext))]
-    [Microsoft.EntityFrameworkCore.Migrations.Migration("20220906143107_UpdateRequestTable_ZipCodeField")]
     public partial class UpdateRequestTable_ZipCodeField : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         /// <inheritdoc />

@@ -7,8 +7,6 @@ using MideLix.Infrastructure.Persistence;
 
 namespace MideLix.Infrastructure.Migrations
 {
-    [DbContext(typeof(ApplicationDbContext))]
-    [Migration("20221014205820_modifiyPaymentTable")]
     public partial class modifiyPaymentTable : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)

@@ -219,13 +219,14 @@ namespace MideLix.Infrastructure.Persistence
         {
             try
             {
-                // Failures are logged and swallowed, so the application keeps starting against an
+                // Failures are logged and thrown again, so the application does not start against an
                 // unmigrated schema.
                 Database.Migrate();
             }
             catch (Exception x)
             {
                 _logger.LogError(x,"Error trying to migrate Database");
+                throw;
             }
         }
 

@@ -1,4 +1,6 @@
 using AutoMapper;
+using FluentValidation;
+using FluentValidation.Results;
 using MideLix.Application.Interfaces;
 using MideLix.Core.Entities;
 using MideLix.Core.Repositories;
@@ -86,11 +88,12 @@ namespace MideLix.Infrastructure.Repositories
 
             // An empty or null password leaves the stored hash unchanged, so profile edits can
             // pass no password.
-            SetPassword(oldUser, password);
+            await SetPassword(oldUser, password);
 
             if (!onlyPassword)
             {
                 SetProperties(user, oldUser);
+                await userManager.UpdateNormalizedEmailAsync(oldUser);
             }
 
             await dbContext.SaveChangesAsync();
@@ -98,16 +101,18 @@ namespace MideLix.Infrastructure.Repositories
             return user;
         }
 
-        private void SetPassword(User entity, string password)
+        private async Task SetPassword(User entity, string password)
         {
             if (string.IsNullOrEmpty(password))
             {
                 return;
             }
 
-            // The hash is written straight to the entity, so the security stamp is not updated.
-            var hash = userManager.PasswordHasher.HashPassword(entity, password);
-            entity.PasswordHash = hash;
+            // The user manager checks the password against its validators, stores the hash and
+            // renews the security stamp; a refused password is reported as a validation error.
+            var result = await userManager.ResetPasswordAsync(entity, await userManager.GeneratePasswordResetTokenAsync(entity), password);
+            if (!result.Succeeded)
+                throw new ValidationException(result.Errors.Select(e => new ValidationFailure("Password", e.Description)));
         }
 
         private static void SetProperties(User user, User entity)
@@ -117,7 +122,7 @@ namespace MideLix.Infrastructure.Repositories
             entity.LastName = user.LastName;
             // Company is stored as an empty string rather than null.
             entity.Company = user.Company ?? string.Empty;
-            entity.PhoneNumber = user.PhoneNumber ?? user.PhoneNumber;
+            entity.PhoneNumber = user.PhoneNumber ?? entity.PhoneNumber;
             entity.ViewType = user.ViewType;
         }
 
@@ -160,8 +165,7 @@ namespace MideLix.Infrastructure.Repositories
         {
             var entity = await dbContext.Users.FirstOrDefaultAsync(u => u.Id == Guid.Parse(id));
 
-            var hash = userManager.PasswordHasher.HashPassword(entity, password);
-            entity.PasswordHash = hash;
+            await SetPassword(entity, password);
 
             await dbContext.SaveChangesAsync();
             return entity;
@@ -293,9 +297,8 @@ namespace MideLix.Infrastructure.Repositories
         public async Task<string> GetSmsToken(string email)
         {
             var user = await userManager.FindByEmailAsync(email);
-            // One new recovery code is generated and returned; generating codes replaces any the
-            // user had before.
-            return (await userManager.GenerateNewTwoFactorRecoveryCodesAsync(user, 1)).First();
+            // A short-lived phone token; the user's recovery codes are left as they are.
+            return await userManager.GenerateTwoFactorTokenAsync(user, TokenOptions.DefaultPhoneProvider);
         }
     }
 }

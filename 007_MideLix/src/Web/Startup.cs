@@ -98,6 +98,12 @@ namespace MideLix.Web
                 app.UseExceptionHandler("/Home/Error");
             }
 
+            // The forwarded scheme is applied first, so the redirection sees the client's scheme.
+            app.UseForwardedHeaders(new ForwardedHeadersOptions
+            {
+                ForwardedHeaders = ForwardedHeaders.XForwardedFor | ForwardedHeaders.XForwardedProto
+            });
+
             app.UseHttpsRedirection();
 
             // Define the content path for static contents, it is prepared for the
@@ -108,11 +114,6 @@ namespace MideLix.Web
             });
 
             app.UseCookiePolicy(new CookiePolicyOptions { MinimumSameSitePolicy = SameSiteMode.None });
-
-            app.UseForwardedHeaders(new ForwardedHeadersOptions
-            {
-                ForwardedHeaders = ForwardedHeaders.XForwardedFor | ForwardedHeaders.XForwardedProto
-            });
 
             app.UseRouting();
 

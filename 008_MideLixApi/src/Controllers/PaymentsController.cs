@@ -64,6 +64,7 @@ namespace MideLix.Api.Controllers
         [HttpGet("/api/Payments/User/{id}")]
         public async Task<IActionResult> GetByUser(string id)
         {
+            if (!HttpContext.User.IsInRole("Admin") && !string.Equals(id, _userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase)) return Forbid();
             var payments = await Sender.Send(new GetUserPaymentsQuery(id));
 
             return Ok(payments);

@@ -13,8 +13,8 @@ namespace MideLix.Application.Services
         public string ApiUrl { get; set; }
         public async Task<string> GetToken()
         {
-            HttpClient client = new HttpClient();
-            var response = await client.GetAsync(ApiUrl + "security");
+            using HttpClient client = new HttpClient();
+            using var response = await client.GetAsync(ApiUrl + "security");
 
             return response.StatusCode == HttpStatusCode.OK ? await response.Content.ReadAsStringAsync() : DefaultConstant.Empty;
         }

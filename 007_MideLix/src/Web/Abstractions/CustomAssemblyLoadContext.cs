@@ -21,7 +21,9 @@ namespace MideLix.Web.Abstractions
         protected override Assembly Load(AssemblyName assemblyName)
         {
             var deps = DependencyContext.Default;
-            var res = deps.CompileLibraries.Where(d => d.Name.Contains(assemblyName.Name)).ToList();
+            var res = deps.CompileLibraries.Where(d => string.Equals(d.Name, assemblyName.Name, StringComparison.OrdinalIgnoreCase)).ToList();
+            // With no such library, null hands the name on to the default context.
+            if (res.Count == 0) return null;
             var assembly = Assembly.Load(new AssemblyName(res.First().Name));
             return assembly;
         }

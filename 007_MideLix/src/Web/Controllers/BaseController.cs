@@ -134,7 +134,7 @@ namespace MideLix.Web.Controllers
                 {
                     oldDataSetting = Cp(oldDataSetting, field, value);
                 }
-                else if (varType == typeof(bool?))
+                else if (varType == typeof(bool) || varType == typeof(bool?))
                 {
                     if (value == "true")
                     {

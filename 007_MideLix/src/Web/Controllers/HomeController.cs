@@ -36,9 +36,9 @@ namespace MideLix.Web.Controllers
 
                         var _rolFinded = await rolePermissionService.GetById(RolId);
 
-                        await userService.SendEmailFromTemplate(username, (int)EmailType.CambioSolicitante, UserId, _rolFinded.Role.Name, (int)_rolFinded.RoleId);
+                        await userService.SendEmailFromTemplate(username, RolId, UserId, _rolFinded.Role.Name, (int)_rolFinded.RoleId);
 
-                        string UpdateStatus = await userService.UpdateStatusUser(UserId, (int)_rolFinded.RoleId, (int)EmailType.CambioSolicitante);
+                        string UpdateStatus = await userService.UpdateStatusUser(UserId, (int)_rolFinded.RoleId, RolId);
 
                         if (Settings.EncryptDecrypt.Decrypt(UpdateStatus) != Settings.EncryptDecrypt.Decrypt(StringConstant.Ok))
                         {

@@ -71,7 +71,8 @@ namespace MideLix.Web.Controllers
 
                 PaypalPayment paypalPayment = await response.Content.ReadFromJsonAsync<PaypalPayment>(serializeOptions);
                 string status = paypalPayment.Transactions.LastOrDefault().Related_Resources.LastOrDefault().Sale.State;
-                
+                if (status != "completed")
+                    return RedirectToAction(nameof(Cancel));
 
                 Promocodes promocodes = new Promocodes();
 

@@ -8,6 +8,7 @@ using MideLix.Web.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace MideLix.Web.Controllers
@@ -27,6 +28,7 @@ namespace MideLix.Web.Controllers
         public async Task<IActionResult> EditRequest(int id)
         {
             IRequestRepository requestRepository = HttpContext.RequestServices.GetService(typeof(IRequestRepository)) as IRequestRepository;
+            if (!await IsOwnRequest(requestRepository, id)) return RedirectToAction("Index", "Home");
             RequestModel model = await requestRepository.RequestById(id);
 
             return View(model);
@@ -38,6 +40,7 @@ namespace MideLix.Web.Controllers
             try
             {
                 IRequestRepository requestRepository = HttpContext.RequestServices.GetService(typeof(IRequestRepository)) as IRequestRepository;
+                if (!await IsOwnRequest(requestRepository, Id)) return RedirectToAction("Index", "Home");
                 RequestDetailViewModel requestDetailViewModel = new RequestDetailViewModel
                 {
                     Request = await requestRepository.RequestById(Id)
@@ -93,6 +96,7 @@ namespace MideLix.Web.Controllers
             try
             {
                 IRequestRepository requestRepository = HttpContext.RequestServices.GetService(typeof(IRequestRepository)) as IRequestRepository;
+                if (!await IsOwnRequest(requestRepository, Id)) return RedirectToAction("Index", "Home");
                 CertificateViewModel certificateViewModel = new CertificateViewModel
                 {
                     Request = await requestRepository.RequestById(Id)
@@ -103,6 +107,16 @@ namespace MideLix.Web.Controllers
             {
                 return RedirectToAction("Index", "Home");
             }
+        }
+
+        /// <summary>
+        /// A requester opens only his own requests; the other roles work on the requests of all.
+        /// </summary>
+        private async Task<bool> IsOwnRequest(IRequestRepository requestRepository, int id)
+        {
+            if (int.Parse(User.Identity.Name.Split("_")[2].Split(':')[1].Trim()) != (int)Roles.Requestor) return true;
+            int UserId = int.Parse(User.Identity.Name.Split("_")[3].Split(':')[1].Trim());
+            return (await requestRepository.GetByUserId(UserId)).Any(r => r.Id == id);
         }
         #endregion
     }

@@ -13,6 +13,9 @@ namespace MideLix.Web.Services
     }
     public class PdfService : IPdfService
     {
+        // The native converter may be created only once in a process, so every call shares it.
+        private static readonly SynchronizedConverter converter = new SynchronizedConverter(new PdfTools());
+
         /// <summary>
         /// Asyncronous function
         /// </summary>
@@ -37,7 +40,6 @@ namespace MideLix.Web.Services
                 }
             };
 
-            var converter = new SynchronizedConverter(new PdfTools());
             return converter.Convert(document);
         }
     }

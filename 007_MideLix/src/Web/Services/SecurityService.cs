@@ -17,11 +17,12 @@ namespace MideLix.Web.Services
         public async Task<AuthenticateResult> RefreshToken(AuthenticateResult authenticationInfo)
         {
             IdentityServerSettings identityServerSettingsAux = Settings._httpContext.HttpContext.RequestServices.GetService(typeof(IdentityServerSettings)) as IdentityServerSettings;
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             DiscoveryDocumentResponse discoveryDocumentResponse = await client.GetDiscoveryDocumentAsync(identityServerSettingsAux.DiscoveryUrl);
             TokenResponse tokenResponseAux = await client.RequestRefreshTokenAsync(new RefreshTokenRequest
             {
                 ClientId = identityServerSettingsAux.ClientName,
+                ClientSecret = identityServerSettingsAux.ClientPassword,
                 Address = discoveryDocumentResponse.TokenEndpoint,
                 RefreshToken = authenticationInfo.Properties.GetTokenValue(StringConstant.RefreshToken)
             });
@@ -34,10 +35,10 @@ namespace MideLix.Web.Services
                 authenticationInfo.Properties.ExpiresUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now).Add(System.TimeSpan.FromSeconds(ISecurityService.EncryptRefreshToken.AccessTokenDuration));
                 authenticationInfo.Properties.IssuedUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now);
 
-                await Settings._httpContext.HttpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
-                await Settings._httpContext.HttpContext.SignOutAsync(OpenIdConnectDefaults.AuthenticationScheme);
+                // The session is signed in again with the renewed tokens, and that session is returned.
+                await Settings._httpContext.HttpContext.SignInAsync(CookieAuthenticationDefaults.AuthenticationScheme, authenticationInfo.Principal, authenticationInfo.Properties);
 
-                return await Settings._httpContext.HttpContext.AuthenticateAsync(Microsoft.AspNetCore.Authentication.Cookies.CookieAuthenticationDefaults.AuthenticationScheme);
+                return AuthenticateResult.Success(new AuthenticationTicket(authenticationInfo.Principal, authenticationInfo.Properties, CookieAuthenticationDefaults.AuthenticationScheme));
             }
             return null;
         }

@@ -33,9 +33,9 @@ namespace MideLix.Api.Infrastructure
         public string QuiubasURL { get; set; }
         public bool IdentityRequireHttpsMetadata { get; set; }
         /// <summary>
-        /// Computed on every read from the local clock's year, so the value changes at the turn of
-        /// the year; a password set from it in 2024 no longer matches it in 2025.
+        /// A new random password on every read, so no one can derive it; the password-only update
+        /// sets it and mails it to the user.
         /// </summary>
-        public string DefaultPassword { get => $"CHANGE_ME@{System.DateTime.Now.Year}"; }
+        public string DefaultPassword { get => $"Change_Me@{System.DateTime.Now.Year}-{System.Security.Cryptography.RandomNumberGenerator.GetHexString(12)}"; }
     }
 }

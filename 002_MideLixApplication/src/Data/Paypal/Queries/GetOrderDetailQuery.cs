@@ -9,6 +9,7 @@ namespace MideLix.Application.Data.Paypal.Queries
     public class GetOrderDetail : IRequest<Order>
     {
         public string OrderId { get; set; }
+        public bool Debug { get; set; }
     }
 
     public class GetOrderDetailHandler : IRequestHandler<GetOrderDetail, Order>
@@ -21,9 +22,9 @@ namespace MideLix.Application.Data.Paypal.Queries
 
         public async ValueTask<Order> Handle(GetOrderDetail request, CancellationToken cancellationToken)
         {
-            // The second argument is passed as true here, whereas capture and create pass the
-            // caller's Debug flag. The Order type comes from the PayPal Checkout SDK response.
-            return (await paypalRepository.GetOrder(request.OrderId, true)).Result<Order>(); ;
+            // Like capture and create, the lookup uses the caller's Debug flag. The Order type
+            // comes from the PayPal Checkout SDK response.
+            return (await paypalRepository.GetOrder(request.OrderId, request.Debug)).Result<Order>(); ;
         }
     }
 }
