@@ -124,7 +124,6 @@ namespace MideLix.Api.Controllers
                 Id = id
             });
 
-            if (TipoPlan.Count == 0) return NotFound();
             return Ok(TipoPlan[0]);
         }
 
@@ -136,7 +135,6 @@ namespace MideLix.Api.Controllers
                 Id = id
             });
 
-            if (TipoConsulta.Count == 0) return NotFound();
             return Ok(TipoConsulta[0]);
         }
 

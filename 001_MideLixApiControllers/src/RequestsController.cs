@@ -124,7 +124,6 @@ namespace MideLix.Api.Controllers
         public async Task<IActionResult> GetMotivoConsulta(int id)
         {
             var result = await Sender.Send(new GetAllMotivoConsultaQuery() { Id = id });
-            if (result.Count == 0) return NotFound();
             return Ok(result[0]);
         }
 
