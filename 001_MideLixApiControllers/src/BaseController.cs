@@ -1,6 +1,8 @@
 using Mediator;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
+using System;
+using System.Security.Claims;
 namespace MideLix.Api.Controllers
 {
     [Route("api/[controller]")]
@@ -13,5 +15,10 @@ namespace MideLix.Api.Controllers
         /// instance; it is only valid inside a request, since HttpContext is needed.
         /// </summary>
         protected IMediator Sender => _sender ?? (_sender = HttpContext.RequestServices.GetService<IMediator>());
+
+        /// <summary>
+        /// Whether the user id is the signed-in caller's own.
+        /// </summary>
+        protected bool IsCaller(string id) => string.Equals(id, User.FindFirstValue(ClaimTypes.NameIdentifier), StringComparison.OrdinalIgnoreCase);
     }
 }

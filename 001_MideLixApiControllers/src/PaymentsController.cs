@@ -85,7 +85,7 @@ namespace MideLix.Api.Controllers
 
                 if (string.IsNullOrEmpty(id))
                     id = userManager.GetUserId(HttpContext.User);
-                if (!string.Equals(id, userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase))
+                if (!IsCaller(id))
                     return Forbid();
 
 

@@ -52,7 +52,7 @@ namespace MideLix.Api.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateRequest(int id, [FromBody] UpdateRequestCommand command)
         {
-            if (!HttpContext.User.IsInRole("Admin") && !string.Equals((await Sender.Send(new GetRequestByIdQuery() { Id = id }))?.User?.Id.ToString(), userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase)) return Forbid();
+            if (!HttpContext.User.IsInRole("Admin") && !IsCaller((await Sender.Send(new GetRequestByIdQuery() { Id = id }))?.User?.Id.ToString())) return Forbid();
             command.Id = id;
             var result = await Sender.Send(command);
             return Ok(result);
@@ -96,7 +96,7 @@ namespace MideLix.Api.Controllers
             else
             {
                 if (string.IsNullOrEmpty(id)) id = userManager.GetUserId(HttpContext.User);
-                if (!string.Equals(id, userManager.GetUserId(HttpContext.User), StringComparison.OrdinalIgnoreCase)) return Forbid();
+                if (!IsCaller(id)) return Forbid();
                 result = await Sender.Send(new GetRequestByUserQuery() { UserId = id });
             }
             return Ok(result);

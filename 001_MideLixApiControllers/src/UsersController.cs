@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using System;
-using System.Security.Claims;
 using System.Threading.Tasks;
 
 namespace MideLix.Api.Controllers
@@ -100,7 +99,7 @@ namespace MideLix.Api.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateUser(string id, [FromBody] UpdateUserCommand command)
         {
-            if (!User.IsInRole("Admin") && !string.Equals(id, User.FindFirstValue(ClaimTypes.NameIdentifier), StringComparison.OrdinalIgnoreCase)) return Forbid();
+            if (!User.IsInRole("Admin") && !IsCaller(id)) return Forbid();
             command.Id = id;
             if (command.OnlyPassword) command.Password = settings.Value.DefaultPassword;
             var result = await Sender.Send(command);
@@ -167,7 +166,7 @@ namespace MideLix.Api.Controllers
         [HttpPost("{id}/Password")]
         public async Task<IActionResult> Password(string id, [FromBody] MideLix.Application.Dtos.UserPassword userPassword)
         {
-            if (!User.IsInRole("Admin") && !string.Equals(id, User.FindFirstValue(ClaimTypes.NameIdentifier), StringComparison.OrdinalIgnoreCase)) return Forbid();
+            if (!User.IsInRole("Admin") && !IsCaller(id)) return Forbid();
             var result = await Sender.Send(new UpdateUserPasswordCommand() { Id = id, Password = userPassword.password });
             return Ok(result);
         }
