@@ -75,7 +75,7 @@ public class CatalogsController : BaseController {
     [HttpGet("GetTCVVRN/{category}")]
     public async Task<IActionResult> GetTCVVRN(int category) {
         // The category suffix gives each category its own entry.
-        var key = $"{nameof(GetBuildingStatus)}-{category}";
+        var key = $"{nameof(GetTCVVRN)}-{category}";
         if (memoryCache.TryGetValue(key, out TCVVRNDto? result))
             return Ok(result);
 

@@ -27,9 +27,7 @@ namespace MideLix.Api.Controllers
             if (memoryCache.TryGetValue(cacheKey, out List<PaisDto> data))
                 return Ok(data);
 
-            var result = await Sender.Send(new GetPaisesQuery());
-
-            data = result;
+            data = await Sender.Send(new GetPaisesQuery());
 
             memoryCache.Set(cacheKey, data);
 
@@ -44,12 +42,10 @@ namespace MideLix.Api.Controllers
             if (memoryCache.TryGetValue(cacheKey, out List<EstadoDto> data))
                 return Ok(data);
 
-            var result = await Sender.Send(new GetEstadosQuery()
+            data = await Sender.Send(new GetEstadosQuery()
             {
                 PaisId = paisId
             });
-
-            data = result;
 
             memoryCache.Set(cacheKey, data);
 
@@ -64,12 +60,10 @@ namespace MideLix.Api.Controllers
             if(memoryCache.TryGetValue(cacheKey, out List<CiudadDto> data)) 
                 return Ok(data);
 
-            var result = await Sender.Send(new GetCiudadesQuery()
+            data = await Sender.Send(new GetCiudadesQuery()
             {
                 EstadoId = estadoId
             });
-
-            data = result;
 
             memoryCache.Set(cacheKey, data);
 

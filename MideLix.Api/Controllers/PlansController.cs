@@ -103,39 +103,39 @@ namespace MideLix.Api.Controllers
         [HttpGet("TipoPlan/")]
         public async Task<IActionResult> GetTipoPlan()
         {
-            var TipoPlan = await Sender.Send(new GetTipoPlanDtoQuery());
+            var tipoPlan = await Sender.Send(new GetTipoPlanDtoQuery());
 
-            return Ok(TipoPlan);
+            return Ok(tipoPlan);
         }
 
         [HttpGet("TipoConsulta/")]
         public async Task<IActionResult> GetTipoConsulta()
         {
-            var TipoConsulta = await Sender.Send(new GetTipoConsultaDtoQuery());
+            var tipoConsulta = await Sender.Send(new GetTipoConsultaDtoQuery());
 
-            return Ok(TipoConsulta);
+            return Ok(tipoConsulta);
         }
 
         [HttpGet("TipoPlan/{id}")]
         public async Task<IActionResult> GetTipoPlanById(int id)
         {
-            var TipoPlan = await Sender.Send(new GetTipoPlanDtoQuery()
+            var tipoPlan = await Sender.Send(new GetTipoPlanDtoQuery()
             {
                 Id = id
             });
 
-            return Ok(TipoPlan[0]);
+            return Ok(tipoPlan[0]);
         }
 
         [HttpGet("TipoConsulta/{id}")]
         public async Task<IActionResult> GetTipoConsultaById(int id)
         {
-            var TipoConsulta = await Sender.Send(new GetTipoConsultaDtoQuery()
+            var tipoConsulta = await Sender.Send(new GetTipoConsultaDtoQuery()
             {
                 Id = id
             });
 
-            return Ok(TipoConsulta[0]);
+            return Ok(tipoConsulta[0]);
         }
 
         [Authorize(Roles = "Admin")]
