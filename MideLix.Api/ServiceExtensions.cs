@@ -40,7 +40,7 @@ namespace MideLix.Api
 
             services.AddScoped<ICatalogRepository, CatalogRepository>();
             services.AddScoped<ICodeRepository, CodeRepository>();
-            services.AddScoped<ILocationReposiory, LocationRepository>();
+            services.AddScoped<ILocationRepository, LocationRepository>();
             services.AddScoped<IPaymentRepository, PaymentRepository>();
             services.AddScoped<IRequestRepository, RequestRepository>();
             services.AddScoped<IRoleRepository, RoleRepository>();

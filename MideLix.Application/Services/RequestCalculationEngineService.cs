@@ -191,7 +191,7 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
     {
         var appData = await catalogRepository.GetAppDataByColoniaId(request.SuburbId);
         var appDataByCategory = await catalogRepository.GetAppDataByCategoria(category);
-        var cvvrn = await catalogRepository.GetCVVRNBCategory(decimal.ToInt32(category));
+        var cvvrn = await catalogRepository.GetTCVVRNByCategory(decimal.ToInt32(category));
         var VNRCocheraM2 = Convert.ToDecimal(request.FinishedGarage) * cvvrn.Cochera * buildingStatusWeighting;
         var VNRporcheM2 = Convert.ToDecimal(request.FinishedPorch) * cvvrn.Porche * buildingStatusWeighting;
         var VNRterrazaM2 = Convert.ToDecimal(request.FinishedTerrace) * cvvrn.Terraza * buildingStatusWeighting;

@@ -17,12 +17,12 @@ public interface ICatalogRepository
     /// <summary>
     /// The category is an int here, whereas GetCategoria returns a decimal.
     /// </summary>
-    Task<TCVVRN> GetCVVRNBCategory(int category);
+    Task<TCVVRN> GetTCVVRNByCategory(int category);
     Task<List<Plan>> GetPlans();
     /// <summary>
-    /// Generic insert for any entity class; the parameter name does not limit it to plans.
+    /// Generic insert for any entity class.
     /// </summary>
-    Task<T> Create<T>(T plan) where T : class;
+    Task<T> Create<T>(T entity) where T : class;
     Task<Plan> GetPlan(int id);
     Task<Plan> UpdatePlans(Plan plan);
     Task DeletePlan(int id);
@@ -79,7 +79,7 @@ public interface ICatalogRepository
     Task<FactorMaterialConstruccion> GetFactorMaterialConstruccion(int id);
     Task<List<FactorMaterialConstruccion>> GetFactorMaterialConstruccionList();
     Task<TipoPlan> UpdateTipoPlan(TipoPlan plan);
-    Task<TipoConsulta> UpdateTipoConsulta(TipoConsulta plan);
+    Task<TipoConsulta> UpdateTipoConsulta(TipoConsulta tipoConsulta);
     Task<TipoPlan> GetTipoPlan(int id);
     Task<List<TipoPlan>> GetTipoPlans();
     Task<TipoConsulta> GetTipoConsulta(int id);

@@ -16,7 +16,7 @@ namespace MideLix.Core.Repositories
         /// <summary>
         /// Capture runs after the buyer approves the order; debug is forwarded to the SDK call.
         /// </summary>
-        Task<HttpResponse> CaptureOrder(string OrderId, bool debug = false);
+        Task<HttpResponse> CaptureOrder(string orderId, bool debug = false);
         Task<HttpResponse> CreateOrder(Plan plan, Codes code, bool debug);
         Task<HttpResponse> GetOrder(string orderId, bool debug = false);
     }

@@ -13,14 +13,14 @@ public interface IRequestRepository
     Task<Request> GetById(int id);
     Task<List<Request>> GetByUser(string userId);
 
-    Task<MotivoConsulta> CreateMotivoConsulta(MotivoConsulta request);
+    Task<MotivoConsulta> CreateMotivoConsulta(MotivoConsulta motivoConsulta);
 
     Task<MotivoConsulta> UpdateMotivoConsulta(MotivoConsulta newValues);
 
-    Task DeleteMotivoConsulta(int requestId);
+    Task DeleteMotivoConsulta(int id);
 
     /// <summary>
-    /// Moves a request to another user and links it to a payment id.
+    /// Moves a request to another user and takes a certificate from the user plan activePlan.
     /// </summary>
-    Task<bool> UpdateRequestOwner(int id, Guid userId, int Payment);
+    Task<bool> UpdateRequestOwner(int id, Guid userId, int activePlan);
 }

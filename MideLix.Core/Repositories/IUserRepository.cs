@@ -28,8 +28,8 @@ public interface IUserRepository
     /// Assigns a plan and records the payment; addCertificates chooses whether certificates are
     /// added.
     /// </summary>
-    Task SetUserPlan(Guid UserId, int planId, bool addCertificates, int paymentId);
-    Task SetUserCode(Guid Id, int codeId);
+    Task SetUserPlan(Guid userId, int planId, bool addCertificates, int paymentId);
+    Task SetUserCode(Guid userId, int codeId);
     Task UpdateCertificates(string email);
 
     /// <summary>

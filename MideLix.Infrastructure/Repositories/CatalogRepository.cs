@@ -36,10 +36,10 @@ namespace MideLix.Infrastructure.Repositories
         /// Generic insert used for plans and other entities; the instance passed in is returned as
         /// given, after AddEntity has run.
         /// </summary>
-        public async Task<T> Create<T>(T plan) where T : class
+        public async Task<T> Create<T>(T entity) where T : class
         {
-            await dbContext.AddEntity<T>(plan);
-            return plan;
+            await dbContext.AddEntity<T>(entity);
+            return entity;
         }
         /// <summary>
         /// Soft delete: sets Deleted instead of removing the row, so plan reads that filter on
@@ -218,7 +218,7 @@ namespace MideLix.Infrastructure.Repositories
         {
             return await dbContext.TCCVVRN.FirstOrDefaultAsync(t => t.Categoria == category);
         }
-        public async Task<TCVVRN> GetCVVRNBCategory(int category)
+        public async Task<TCVVRN> GetTCVVRNByCategory(int category)
         {
             return await dbContext.TCVVRN.FirstOrDefaultAsync(t => t.Categoria == category);
         }
@@ -607,27 +607,27 @@ namespace MideLix.Infrastructure.Repositories
             return entity;
         }
 
-        public async Task<TipoConsulta> UpdateTipoConsulta(TipoConsulta plan)
+        public async Task<TipoConsulta> UpdateTipoConsulta(TipoConsulta tipoConsulta)
         {
 
             // Same two paths as UpdateTipoPlan: a delete request only flips Deleted, and any other
             // request copies the display flags. An unknown id throws.
-            var entity = dbContext.TipoConsulta.FirstOrDefault(p => p.Id == plan.Id);
+            var entity = dbContext.TipoConsulta.FirstOrDefault(p => p.Id == tipoConsulta.Id);
             //Delete entities
-            if (plan.Deleted == true)
+            if (tipoConsulta.Deleted == true)
             {
-                entity.Deleted = plan.Deleted;
+                entity.Deleted = tipoConsulta.Deleted;
             }
             else
             {
-                entity.Description = plan.Description;
-                entity.ShowPropValue = plan.ShowPropValue;
-                entity.ShowMinPropValue = plan.ShowMinPropValue;
-                entity.ShowMaxPropValue = plan.ShowMaxPropValue;
-                entity.ShowRentValue = plan.ShowRentValue;
-                entity.ShowCatValue = plan.ShowCatValue;
-                entity.ShowEscValue = plan.ShowEscValue;
-                entity.ShowGraphs = plan.ShowGraphs;
+                entity.Description = tipoConsulta.Description;
+                entity.ShowPropValue = tipoConsulta.ShowPropValue;
+                entity.ShowMinPropValue = tipoConsulta.ShowMinPropValue;
+                entity.ShowMaxPropValue = tipoConsulta.ShowMaxPropValue;
+                entity.ShowRentValue = tipoConsulta.ShowRentValue;
+                entity.ShowCatValue = tipoConsulta.ShowCatValue;
+                entity.ShowEscValue = tipoConsulta.ShowEscValue;
+                entity.ShowGraphs = tipoConsulta.ShowGraphs;
             }
 
             await dbContext.SaveChangesAsync();

@@ -12,7 +12,7 @@ namespace MideLix.Infrastructure.Repositories
     /// <summary>
     /// Read-only lookups of countries, states and cities, each list sorted by name.
     /// </summary>
-    public class LocationRepository : ILocationReposiory
+    public class LocationRepository : ILocationRepository
     {
         private readonly IApplicationDbContext context;
 

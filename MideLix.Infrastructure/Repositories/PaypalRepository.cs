@@ -174,9 +174,9 @@ namespace MideLix.Infrastructure.Repositories
         /// Captures a previously approved order by its PayPal id; any exception is logged and
         /// rethrown.
         /// </summary>
-        public async Task<HttpResponse> CaptureOrder(string OrderId, bool debug = false)
+        public async Task<HttpResponse> CaptureOrder(string orderId, bool debug = false)
         {
-            var request = new OrdersCaptureRequest(OrderId);
+            var request = new OrdersCaptureRequest(orderId);
             request.Prefer("return=representation");
             request.RequestBody(new OrderActionRequest());
             try

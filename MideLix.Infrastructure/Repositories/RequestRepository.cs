@@ -21,13 +21,13 @@ namespace MideLix.Infrastructure.Repositories
         /// <summary>
         /// Motivo Consulta
         /// </summary>
-        public async Task<MotivoConsulta> CreateMotivoConsulta(MotivoConsulta request)
+        public async Task<MotivoConsulta> CreateMotivoConsulta(MotivoConsulta motivoConsulta)
         {
             // AddEntity is treated as returning the number of rows written. Zero means nothing was
             // stored and turns into an exception rather than a null result.
-            if (await dbContext.AddEntity(request) > 0)
+            if (await dbContext.AddEntity(motivoConsulta) > 0)
             {
-                return request;
+                return motivoConsulta;
             }
 
             // The message is in Spanish and is thrown as a plain Exception, so callers cannot tell
@@ -56,10 +56,10 @@ namespace MideLix.Infrastructure.Repositories
         /// Soft delete: the row stays in the table with Deleted set, so reads that should hide it
         /// must filter on Deleted. The Id must exist.
         /// </summary>
-        public async Task DeleteMotivoConsulta(int requestId)
+        public async Task DeleteMotivoConsulta(int id)
         {
-            var Request = await dbContext.MotivoConsulta.FirstOrDefaultAsync(c => c.Id == requestId);
-            Request.Deleted = true;
+            var motivoConsulta = await dbContext.MotivoConsulta.FirstOrDefaultAsync(c => c.Id == id);
+            motivoConsulta.Deleted = true;
             await dbContext.SaveChangesAsync();
         }
 

@@ -171,7 +171,7 @@ namespace MideLix.Infrastructure.Repositories
             return entity;
         }
 
-        public async Task SetUserPlan(Guid UserId, int planId, bool addCertificates, int paymentId)
+        public async Task SetUserPlan(Guid userId, int planId, bool addCertificates, int paymentId)
         {
             // First throws if the plan or user id does not exist, so nothing is saved.
             var plan = dbContext.Plan.First(p => p.Id == planId);
@@ -179,7 +179,7 @@ namespace MideLix.Infrastructure.Repositories
             var user = dbContext.Users
                 .Include(i=> i.Plan)
                 .Include(i=> i.UserPlans)
-                .First(u => u.Id == UserId);
+                .First(u => u.Id == userId);
 
 
             // Only the first non-deleted plan row is treated as current; the others are not
@@ -211,7 +211,7 @@ namespace MideLix.Infrastructure.Repositories
                         AvailableCertificates = plan.AvailableCertificates,
                         MonthsAvailable = plan.MonthsAvailable,
                         StartDate = DateTime.Now,
-                        UserId = UserId,
+                        UserId = userId,
                         PaymentId = paymentId,
                     };
                     if (plan.MonthsAvailable != null)
@@ -231,7 +231,7 @@ namespace MideLix.Infrastructure.Repositories
                     AvailableCertificates = plan.AvailableCertificates,
                     MonthsAvailable = plan.MonthsAvailable,
                     StartDate = DateTime.Now,
-                    UserId = UserId,
+                    UserId = userId,
                     PaymentId = paymentId,
                 };
                 if (plan.MonthsAvailable != null)
@@ -244,12 +244,12 @@ namespace MideLix.Infrastructure.Repositories
             await dbContext.SaveChangesAsync();
         }
 
-        public async Task SetUserCode(Guid Id, int codeId)
+        public async Task SetUserCode(Guid userId, int codeId)
         {
             var codes = dbContext.Codes.FirstOrDefault(w => w.Id == codeId);
             // Only rows with uses left are matched, so a row at 0 is skipped and a fresh row is
             // added on the next call.
-            var userCodes = dbContext.UserCodes.FirstOrDefault(w => w.CodesId == codeId && w.UserId == Id && w.ValidUses > 0);
+            var userCodes = dbContext.UserCodes.FirstOrDefault(w => w.CodesId == codeId && w.UserId == userId && w.ValidUses > 0);
 
             if (userCodes != null)
             {
@@ -262,7 +262,7 @@ namespace MideLix.Infrastructure.Repositories
                 var userCode = new UserCode
                 {
                     CodesId = codeId,
-                    UserId = Id,
+                    UserId = userId,
                     ValidUses = (short)(codes?.ValidUses - 1 ?? 0),
                 };
 

@@ -24,18 +24,18 @@ namespace MideLix.Application.Data.Location
     /// </summary>
     public class GetCiudadesQueryHandler : IRequestHandler<GetCiudadesQuery, List<CiudadDto>>
     {
-        readonly ILocationReposiory reposiory;
+        readonly ILocationRepository repository;
         readonly IMapper mapper;
 
-        public GetCiudadesQueryHandler(ILocationReposiory reposiory, IMapper mapper)
+        public GetCiudadesQueryHandler(ILocationRepository repository, IMapper mapper)
         {
-            this.reposiory = reposiory;
+            this.repository = repository;
             this.mapper = mapper;
         }
 
         public async ValueTask<List<CiudadDto>> Handle(GetCiudadesQuery request, CancellationToken cancellationToken)
         {
-            var result = await reposiory.GetCiudades(request.EstadoId);
+            var result = await repository.GetCiudades(request.EstadoId);
             return mapper.Map<List<CiudadDto>>(result);
         }
     }

@@ -25,18 +25,18 @@ namespace MideLix.Application.Data.Location
     /// </summary>
     public class GetEstadosQueryHandler : IRequestHandler<GetEstadosQuery, List<EstadoDto>>
     {
-        readonly ILocationReposiory reposiory;
+        readonly ILocationRepository repository;
         readonly IMapper mapper;
 
-        public GetEstadosQueryHandler(ILocationReposiory reposiory, IMapper mapper)
+        public GetEstadosQueryHandler(ILocationRepository repository, IMapper mapper)
         {
-            this.reposiory = reposiory;
+            this.repository = repository;
             this.mapper = mapper;
         }
 
         public async ValueTask<List<EstadoDto>> Handle(GetEstadosQuery request, CancellationToken cancellationToken)
         {
-            var lst = await reposiory.GetEstados(request.PaisId);
+            var lst = await repository.GetEstados(request.PaisId);
             return mapper.Map<List<EstadoDto>>(lst);
         }
     }

@@ -19,12 +19,12 @@ namespace MideLix.Application.Data.Location
 
     public class GetPaisesQueryQueryHandler : IRequestHandler<GetPaisesQuery, List<PaisDto>>
     {
-        readonly ILocationReposiory reposiory;
+        readonly ILocationRepository repository;
         readonly IMapper mapper;
 
-        public GetPaisesQueryQueryHandler(ILocationReposiory reposiory, IMapper mapper)
+        public GetPaisesQueryQueryHandler(ILocationRepository repository, IMapper mapper)
         {
-            this.reposiory = reposiory;
+            this.repository = repository;
             this.mapper = mapper;
         }
 
@@ -32,7 +32,7 @@ namespace MideLix.Application.Data.Location
         {
             // The repository result is mapped element by element, so an empty source gives an
             // empty list.
-            var lst = await reposiory.GetPaises();
+            var lst = await repository.GetPaises();
             return mapper.Map<List<PaisDto>>(lst);
         }
     }

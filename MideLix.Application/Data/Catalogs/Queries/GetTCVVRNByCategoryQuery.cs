@@ -29,7 +29,7 @@ public class GetTCVVRNByCategoryQueryHandler : IRequestHandler<GetTCVVRNByCatego
     {
         // No range check is made, so an unknown category goes to the repository and whatever it
         // returns is mapped.
-        var entity = await catalogRepository.GetCVVRNBCategory(request.Category);
+        var entity = await catalogRepository.GetTCVVRNByCategory(request.Category);
 
         return mapper.Map<TCVVRNDto>(entity);
     }

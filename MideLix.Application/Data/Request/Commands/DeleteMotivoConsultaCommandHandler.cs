@@ -11,18 +11,18 @@ namespace MideLix.Application.Data.Request.Commands
     public class DeleteMotivoConsultaCommandHandler : IRequestHandler<DeleteMotivoConsultaCommand, bool>
     {
 
-        private readonly IRequestRepository codeRepository;
+        private readonly IRequestRepository requestRepository;
         private readonly IMapper mapper;
 
-        public DeleteMotivoConsultaCommandHandler(IRequestRepository codeRepository, IMapper mapper)
+        public DeleteMotivoConsultaCommandHandler(IRequestRepository requestRepository, IMapper mapper)
         {
-            this.codeRepository = codeRepository;
+            this.requestRepository = requestRepository;
             this.mapper = mapper;
         }
 
         public async ValueTask<bool> Handle(DeleteMotivoConsultaCommand request, CancellationToken cancellationToken)
         {
-            await codeRepository.DeleteMotivoConsulta(request.Id);
+            await requestRepository.DeleteMotivoConsulta(request.Id);
             return true;
         }
 

@@ -11,18 +11,18 @@ namespace MideLix.Application.Data.Request.Commands
     public class UpdateRequestOwnerCommandHandler : IRequestHandler<UpdateRequestOwnerCommand, bool>
     {
 
-        private readonly IRequestRepository codeRepository;
+        private readonly IRequestRepository requestRepository;
         private readonly IMapper mapper;
 
-        public UpdateRequestOwnerCommandHandler(IRequestRepository codeRepository, IMapper mapper)
+        public UpdateRequestOwnerCommandHandler(IRequestRepository requestRepository, IMapper mapper)
         {
-            this.codeRepository = codeRepository;
+            this.requestRepository = requestRepository;
             this.mapper = mapper;
         }
 
         public async ValueTask<bool> Handle(UpdateRequestOwnerCommand request, CancellationToken cancellationToken)
         {
-            return await codeRepository.UpdateRequestOwner(request.Id, request.User, request.ActivePlan);
+            return await requestRepository.UpdateRequestOwner(request.Id, request.User, request.ActivePlan);
         }
 
     }

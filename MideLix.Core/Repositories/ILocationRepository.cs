@@ -5,7 +5,7 @@ using Entities;
 /// <summary>
 /// Country, state and city lists, each filtered by its parent id.
 /// </summary>
-public interface ILocationReposiory
+public interface ILocationRepository
 {
     Task<List<Ciudades>> GetCiudades(int estadoId);
     Task<List<Estados>> GetEstados(int paisId);
