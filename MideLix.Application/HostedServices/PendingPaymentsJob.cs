@@ -55,16 +55,16 @@ namespace MideLix.Application.HostedServices
                 // sends nothing.
                 if (pendiente.FechaLimitePago == fechaProximaVencer)
                 {
-                    await emailHelper.SendMailAsync(emailHelper.ExpiredNotice.emailType, "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
-                emailHelper.ExpiredNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName));
+                    await emailHelper.SendMailAsync(emailHelper.ExpiredNotice.subject, "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
+                emailHelper.ExpiredNotice.body.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName));
                 }
                 // The user is deleted before the notice is sent, so a failed e-mail still leaves
                 // the user deleted.
                 if(pendiente.FechaLimitePago == DateTime.Today)
                 {
                     await userRepository.DeleteUser(usuario.Id.ToString());
-                    await emailHelper.SendMailAsync(emailHelper.SuspendedNotice.emailType.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company), "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
-                emailHelper.SuspendedNotice.emailMessage.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company));
+                    await emailHelper.SendMailAsync(emailHelper.SuspendedNotice.subject.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company), "no-responder@valorindo.example", "Contacto Valorindo", new[] { usuario.Email },
+                emailHelper.SuspendedNotice.body.Replace("%%Nombre%%", usuario.Name).Replace("%%Apellido%%", usuario.LastName).Replace("%%Company%%", usuario.Company));
                 }
             }
         }

@@ -12,10 +12,10 @@ public class Functions : IFunctions
     /// </summary>
     public byte[] ConvertImage(Stream file)
     {
-        byte[] Bytes = new byte[file.Length];
-        file.ReadExactly(Bytes, 0, Convert.ToInt32(file.Length));
+        byte[] bytes = new byte[file.Length];
+        file.ReadExactly(bytes, 0, Convert.ToInt32(file.Length));
         file.Close();
-        return Bytes;
+        return bytes;
     }
 
 

@@ -23,7 +23,7 @@ public interface IEmailHelper
     /// <summary>
     /// Each notice pairs a subject and a body, read by name or through Item1 and Item2.
     /// </summary>
-    (string emailType, string emailMessage) ExpiredNotice { get; }
-    (string emailType, string emailMessage) SuspendedNotice { get; }
-    (string emailType, string emailMessage) PasswordEmail { get; }
+    (string subject, string body) ExpiredNotice { get; }
+    (string subject, string body) SuspendedNotice { get; }
+    (string subject, string body) PasswordEmail { get; }
 }

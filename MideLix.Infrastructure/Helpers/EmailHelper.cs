@@ -21,29 +21,29 @@ public class EmailHelper : IEmailHelper
     private readonly IHttpContextAccessor context;
     private readonly IFunctions functions;
 
-    private readonly (string emailType, string emailMessage) _passwordEmail = new(
+    private readonly (string subject, string body) _passwordEmail = new(
         "Tu contraseña ha sido actualizada",
         "<body><h1>Tu contraseña ha sido actualizada</h1><br /><h3>Hola, %%Nombre%% %%Apellido%%.</h3><p>Tu contraseña de Garrero ha sido actualizada por el Administrador del Sistema a <strong>%%password%% </strong>. Te recomendamos que una vez que inicies la sesión, te dirijas a Tu Perfil y la cambies</p><p>Cualquier duda favor de contactar a tu administrador de Garrero al teléfono 555-010-0199 o envíanos un correo a contacto@garrero.example.</p><br /><p>Favor de no responder este correo.</p></body>");
 
-    private readonly (string emailType, string emailMessage) _expiredNotice = new(
+    private readonly (string subject, string body) _expiredNotice = new(
         "Fecha Límite de Pago próxima a vencer",
         "<body><h1>Fecha Límite de Pago próxima a vencer</h1><br /><h3>Hola, %%Nombre%% %%Apellido%%.</h3><p>Te recordamos que la fecha compromiso de pago está próxima a vencer, te invitamos a realizar el pago correspondiente para evitar la suspensión de tu servicio.</p><p>En caso de que lo hayas realizado, favor de contactar a tu administrador de Garrero al teléfono 555-010-0199 o envíanos un correo a contacto@garrero.example.</p><br /><p>Favor de no responder este correo.</p></body>");
 
-    private readonly (string emailType, string emailMessage) _suspendedNotice = new(
+    private readonly (string subject, string body) _suspendedNotice = new(
         "Servicio Suspendido %%Nombre%% %%Apellido%%, %%Company%%",
         "<body><h1>Servicio Suspendido %%Nombre%% %%Apellido%%, %%Company%%</h1><br /><h3>Hola, %%Nombre%% %%Apellido%%.</h3><p>Tu cuenta de Garrero ha sido suspendida, favor de contactar a tu administrador de Garrero al teléfono 555-010-0199 o envíanos un correo a contacto@garrero.example</p><br /><p>Favor de no responder este correo.</p></body>");
 
 
-    public (string emailType, string emailMessage) ExpiredNotice
+    public (string subject, string body) ExpiredNotice
     {
         get { return _expiredNotice; }
     }
 
-    public (string emailType, string emailMessage) SuspendedNotice
+    public (string subject, string body) SuspendedNotice
     {
         get { return _suspendedNotice; }
     }
-    public (string emailType, string emailMessage) PasswordEmail
+    public (string subject, string body) PasswordEmail
     {
         get { return _passwordEmail; }
     }
