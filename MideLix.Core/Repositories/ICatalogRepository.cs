@@ -78,7 +78,7 @@ public interface ICatalogRepository
 
     Task<FactorMaterialConstruccion> GetFactorMaterialConstruccion(int id);
     Task<List<FactorMaterialConstruccion>> GetFactorMaterialConstruccionList();
-    Task<TipoPlan> UpdateTipoPlan(TipoPlan plan);
+    Task<TipoPlan> UpdateTipoPlan(TipoPlan tipoPlan);
     Task<TipoConsulta> UpdateTipoConsulta(TipoConsulta tipoConsulta);
     Task<TipoPlan> GetTipoPlan(int id);
     Task<List<TipoPlan>> GetTipoPlans();

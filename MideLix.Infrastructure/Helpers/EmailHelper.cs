@@ -72,10 +72,10 @@ public class EmailHelper : IEmailHelper
 
             var msg = MailHelper.CreateSingleEmailToMultipleRecipients(emailFrom, toListEmailAddresses, subject, string.Empty, body);
 
-            var Response = await _sendGridClient.SendEmailAsync(msg);
-            if (Response.StatusCode != HttpStatusCode.Accepted)
+            var response = await _sendGridClient.SendEmailAsync(msg);
+            if (response.StatusCode != HttpStatusCode.Accepted)
             {
-                var responseBody = await Response.Body.ReadAsStringAsync();
+                var responseBody = await response.Body.ReadAsStringAsync();
                 logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)}");
                 return result;
             }
@@ -120,11 +120,11 @@ public class EmailHelper : IEmailHelper
             if (msg.Personalizations == null)
                 msg.Personalizations = new List<Personalization> { substitution };
 
-            var Response = await _sendGridClient.SendEmailAsync(msg);
-            if (Response.StatusCode != HttpStatusCode.Accepted)
+            var response = await _sendGridClient.SendEmailAsync(msg);
+            if (response.StatusCode != HttpStatusCode.Accepted)
             {
-                var responseBody = await Response.Body.ReadAsStringAsync();
-                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{Response.StatusCode}");
+                var responseBody = await response.Body.ReadAsStringAsync();
+                logger.LogError(new Exception(responseBody), $"error Sending Email to {string.Join(",", toList)} code:{response.StatusCode}");
                 return result;
             }
             result = true;

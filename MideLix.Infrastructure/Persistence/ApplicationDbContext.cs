@@ -129,7 +129,7 @@ namespace MideLix.Infrastructure.Persistence
                 AddAuditInformation();
                 // The added user-role entry must be read before the save, because afterwards its
                 // state is no longer Added.
-                var userId = IsNewUserInRole();
+                var userId = GetNewUserInRoleId();
 
                 var result = await base.SaveChangesAsync(cancellationToken);
                 // The role link's copied ids are filled once the save has stored the row, before
@@ -155,7 +155,7 @@ namespace MideLix.Infrastructure.Persistence
 
         }
 
-        private string IsNewUserInRole()
+        private string GetNewUserInRoleId()
         {
             // Only the first added IUserInRole entry is considered; further added ones in the same
             // save are not handled.

@@ -584,23 +584,23 @@ namespace MideLix.Infrastructure.Repositories
         /// </summary>
         /// <param name="plan"></param>
         /// <returns></returns>
-        public async Task<TipoPlan> UpdateTipoPlan(TipoPlan plan)
+        public async Task<TipoPlan> UpdateTipoPlan(TipoPlan tipoPlan)
         {
 
             // Deleted == true only sets the flag and ignores the other fields; otherwise
             // Description and ShowEdit are copied and Deleted stays as it was, so this path cannot
             // restore a deleted row. An unknown id throws on the assignment.
-            var entity = dbContext.TipoPlan.FirstOrDefault(p => p.Id == plan.Id);
+            var entity = dbContext.TipoPlan.FirstOrDefault(p => p.Id == tipoPlan.Id);
 
             //Delete entities
-            if (plan.Deleted == true)
+            if (tipoPlan.Deleted == true)
             {
-                entity.Deleted = plan.Deleted;
+                entity.Deleted = tipoPlan.Deleted;
             }
             else
             {
-                entity.Description = plan.Description;
-                entity.ShowEdit = plan.ShowEdit;
+                entity.Description = tipoPlan.Description;
+                entity.ShowEdit = tipoPlan.ShowEdit;
             }
             await dbContext.SaveChangesAsync();
 

@@ -95,12 +95,12 @@ namespace MideLix.Infrastructure.Repositories
         public async Task<Payment> UpdatePayment(Payment payment)
         {
             var entity = dbContext.Payments.FirstOrDefault(r => r.Id == payment.Id);
-            updatePaymentProperties(payment, entity);
+            UpdatePaymentProperties(payment, entity);
             await dbContext.SaveChangesAsync();
             return entity;
         }
 
-        private void updatePaymentProperties(Payment newValues, Payment oldValues)
+        private void UpdatePaymentProperties(Payment newValues, Payment oldValues)
         {
             
         }

@@ -52,7 +52,7 @@ namespace MideLix.Infrastructure.Repositories
             // codeid=0 marks a purchase without a discount code on the success page.
             string returnUrl = $"{SiteUrl}/Payment/Success?planId={plan.Id}&codeid=0";
 
-            Money UnitPrice = new Money
+            Money unitPrice = new Money
             {
                 CurrencyCode = defaultCurrency,
                 Value = (plan.Price).ToString()
@@ -76,7 +76,7 @@ namespace MideLix.Infrastructure.Repositories
                 // equals the order value.
                 priceBreakDown.AmountBreakdown.ItemTotal.Value = plan.Price.ToString();
 
-                UnitPrice.Value = plan.Price.ToString();
+                unitPrice.Value = plan.Price.ToString();
                 returnUrl = $"{SiteUrl}/Payment/Success?planId={plan.Id}&codeid={code.Id}";
             }
 
@@ -96,7 +96,7 @@ namespace MideLix.Infrastructure.Repositories
                         {
                             new Item
                             {
-                                UnitAmount = UnitPrice,
+                                UnitAmount = unitPrice,
                                 Name = plan.Description,
                                 Description = $"Certificados disponibles: {plan.AvailableCertificates}",
                                 Category = "PHYSICAL_GOODS",

@@ -184,9 +184,9 @@ namespace MideLix.Infrastructure.Repositories
 
             // Only the first non-deleted plan row is treated as current; the others are not
             // touched here.
-            var oldPayment = user.UserPlans.FirstOrDefault(w => !w.Deleted);
+            var currentUserPlan = user.UserPlans.FirstOrDefault(w => !w.Deleted);
 
-            if (oldPayment != null)
+            if (currentUserPlan != null)
             {
                 if (user.Plan.Id == planId)
                 {
@@ -194,19 +194,19 @@ namespace MideLix.Infrastructure.Repositories
                     // to null; otherwise the count is reset to the plan's allowance, or added to
                     // the remainder only when addCertificates is true. Example: 3 left plus a 10
                     // plan gives 13.
-                    oldPayment.AvailableCertificates = addCertificates == false || plan.MonthsAvailable != null ? plan.MonthsAvailable != null ? null : plan.AvailableCertificates : oldPayment.AvailableCertificates + plan.AvailableCertificates;
-                    oldPayment.MonthsAvailable = plan.MonthsAvailable;
-                    oldPayment.PaymentId = paymentId;
+                    currentUserPlan.AvailableCertificates = addCertificates == false || plan.MonthsAvailable != null ? plan.MonthsAvailable != null ? null : plan.AvailableCertificates : currentUserPlan.AvailableCertificates + plan.AvailableCertificates;
+                    currentUserPlan.MonthsAvailable = plan.MonthsAvailable;
+                    currentUserPlan.PaymentId = paymentId;
                     if (plan.MonthsAvailable != null)
-                        oldPayment.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
+                        currentUserPlan.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
                     
                 }
                 else
                 {
                     // Switching plans soft-deletes the current row and starts a new one, so
                     // earlier certificate counts do not carry over.
-                    oldPayment.Deleted = true;
-                    var payment = new UserPlans
+                    currentUserPlan.Deleted = true;
+                    var userPlan = new UserPlans
                     {
                         AvailableCertificates = plan.AvailableCertificates,
                         MonthsAvailable = plan.MonthsAvailable,
@@ -215,18 +215,18 @@ namespace MideLix.Infrastructure.Repositories
                         PaymentId = paymentId,
                     };
                     if (plan.MonthsAvailable != null)
-                        payment.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
+                        userPlan.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
 
                     // The user's plan reference changes only when a new plan row is created; a
                     // renewal keeps it.
                     user.PlanId = planId;
 
-                    dbContext.UserPlans.Add(payment);
+                    dbContext.UserPlans.Add(userPlan);
                 }
             }
             else
             {
-                var payment = new UserPlans
+                var userPlan = new UserPlans
                 {
                     AvailableCertificates = plan.AvailableCertificates,
                     MonthsAvailable = plan.MonthsAvailable,
@@ -235,11 +235,11 @@ namespace MideLix.Infrastructure.Repositories
                     PaymentId = paymentId,
                 };
                 if (plan.MonthsAvailable != null)
-                    payment.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
+                    userPlan.EndDate = DateTime.Now.AddMonths((int)plan.MonthsAvailable);
 
                 user.PlanId = planId;
 
-                dbContext.UserPlans.Add(payment);
+                dbContext.UserPlans.Add(userPlan);
             }
             await dbContext.SaveChangesAsync();
         }

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace MideLix.Infrastructure.Persistence.Configurations
 {
-    public class PaymentEntityConfigurarion : DataEntityConfig<Payment>
+    public class PaymentEntityConfiguration : DataEntityConfig<Payment>
     {
         /// <summary>
         /// Configures payments. A payment needs a user, a plan and amounts, but a code is optional.

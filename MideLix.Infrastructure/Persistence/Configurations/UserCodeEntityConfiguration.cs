@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace MideLix.Infrastructure.Persistence.Configurations
 {
-    public  class UserCodeEntityConfigurarion : DataEntityConfig<UserCode>
+    public  class UserCodeEntityConfiguration : DataEntityConfig<UserCode>
     {
         public override void Configure(EntityTypeBuilder<UserCode> builder)
         {

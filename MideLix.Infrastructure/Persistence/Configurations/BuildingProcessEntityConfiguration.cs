@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace MideLix.Infrastructure.Persistence.Configurations
 {
-    class BuldingProcessEntityConfiguration : DataEntityConfig<BuildingProcess>
+    class BuildingProcessEntityConfiguration : DataEntityConfig<BuildingProcess>
     {
         public override void Configure(EntityTypeBuilder<BuildingProcess> builder)
         {

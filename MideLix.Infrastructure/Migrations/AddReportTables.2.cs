@@ -1,8 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace MideLix.Infrastructure.Migrations
-{
-    public partial class AddReportTables : Migration
-    {
-    }
-}
