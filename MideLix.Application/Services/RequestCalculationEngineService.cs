@@ -60,21 +60,21 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         // progress. When no process Id is given, both are 0, so every in-construction amount is 0.
         var VNRconstructionProcess = Convert.ToDecimal(request.InConstructionProcess) * ValorActM2Construccion * commercialProgress;
 
-        var VNRCocheraConstM2 = Convert.ToDecimal(request.InConstructionGarage) * Convert.ToDecimal(tccvvrn.Cochera) * progress;
-        var VNRporcheConstM2 = Convert.ToDecimal(request.InConstructionPorch) * Convert.ToDecimal(tccvvrn.Porche) * progress;
-        var VNRterrazaConstM2 = Convert.ToDecimal(request.InConstructionTerrace) * Convert.ToDecimal(tccvvrn.Terraza) * progress;
-        var VNRpasilloConstM2 = Convert.ToDecimal(request.InConstructionHallway) * Convert.ToDecimal(tccvvrn.Pasillo) * progress;
-        var VNRutileriaConstM2 = Convert.ToDecimal(request.InConstructionUtilityRoom) * Convert.ToDecimal(tccvvrn.Utileria) * progress;
-        var VNRvoladoConstM2 = Convert.ToDecimal(request.InConstructionFlown) * Convert.ToDecimal(tccvvrn.Volados) * progress;
-        var VNRtejabanConstM2 = Convert.ToDecimal(request.InConstructionRoofTiles) * Convert.ToDecimal(tccvvrn.Tejaban) * progress;
-        var VNRmallaConstM2 = Convert.ToDecimal(request.InConstructionShadeMeshSurface) * Convert.ToDecimal(tccvvrn.Mallasombra) * progress;
-        var VNRalbercaConstM2 = Convert.ToDecimal(request.InConstructionPool) * Convert.ToDecimal(tccvvrn.Alberca) * progress;
+        var VNRCocheraConstM2 = Convert.ToDecimal(request.InConstructionGarage) * tccvvrn.Cochera * progress;
+        var VNRporcheConstM2 = Convert.ToDecimal(request.InConstructionPorch) * tccvvrn.Porche * progress;
+        var VNRterrazaConstM2 = Convert.ToDecimal(request.InConstructionTerrace) * tccvvrn.Terraza * progress;
+        var VNRpasilloConstM2 = Convert.ToDecimal(request.InConstructionHallway) * tccvvrn.Pasillo * progress;
+        var VNRutileriaConstM2 = Convert.ToDecimal(request.InConstructionUtilityRoom) * tccvvrn.Utileria * progress;
+        var VNRvoladoConstM2 = Convert.ToDecimal(request.InConstructionFlown) * tccvvrn.Volados * progress;
+        var VNRtejabanConstM2 = Convert.ToDecimal(request.InConstructionRoofTiles) * tccvvrn.Tejaban * progress;
+        var VNRmallaConstM2 = Convert.ToDecimal(request.InConstructionShadeMeshSurface) * tccvvrn.Mallasombra * progress;
+        var VNRalbercaConstM2 = Convert.ToDecimal(request.InConstructionPool) * tccvvrn.Alberca * progress;
 
         #endregion
 
         #region Calc formulas
 
-        (precioM2TerrenoFull, var TopographyFactorId) = await ModifyPrecioM2Terreno(request, precioM2TerrenoFull);
+        (precioM2TerrenoFull, var topographyFactorId) = await ModifyPrecioM2Terreno(request, precioM2TerrenoFull);
 
         var ValorActM2ConstruccionPriv = await ModifyValorActM2Construccion(request, ValorActM2ConstruccionFull);
 
@@ -83,23 +83,23 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         // building-status weighting.
         var ciPrecioTerrenoConstm2 = Convert.ToDecimal(request.ConstructionArea) * (ValorActM2ConstruccionPriv + ValorActM2ConstruccionFull * buildingStatusPonderation);
         var cicVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * precioM2TerrenoFull * 0.5M;
-        var constAdditionaSum = VNRCocheraM2 + VNRporcheM2 + VNRterrazaM2 + VNRpasilloM2 + VNRutileriaM2 + VNRvoladoM2 + VNRtejabanaM2 + VNRmallaM2 + VNRalbercaM2;
+        var constAdditionalSum = VNRCocheraM2 + VNRporcheM2 + VNRterrazaM2 + VNRpasilloM2 + VNRutileriaM2 + VNRvoladoM2 + VNRtejabanaM2 + VNRmallaM2 + VNRalbercaM2;
         var constProcessSum = VNRCocheraConstM2 + VNRporcheConstM2 + VNRterrazaConstM2 + VNRpasilloConstM2 + VNRutileriaConstM2 + VNRvoladoConstM2 + VNRtejabanConstM2 + VNRmallaConstM2 + VNRalbercaConstM2 + VNRconstructionProcess;
 
         // The construction value is counted again at 10% on top of itself. Common areas are valued
         // at half the land price per m².
-        var cicValorTotalPropiedad = ciPrecioTerrenom2 + ciPrecioTerrenoConstm2 + cicVentaTerrenoComunes + (ciPrecioTerrenoConstm2 * 0.10M) + constAdditionaSum + constProcessSum;
-        var minimunValue = cicValorTotalPropiedad * 0.90M;
-        var maximunValue = cicValorTotalPropiedad * 1.10M;
+        var cicValorTotalPropiedad = ciPrecioTerrenom2 + ciPrecioTerrenoConstm2 + cicVentaTerrenoComunes + (ciPrecioTerrenoConstm2 * 0.10M) + constAdditionalSum + constProcessSum;
+        var minimumValue = cicValorTotalPropiedad * 0.90M;
+        var maximumValue = cicValorTotalPropiedad * 1.10M;
 
         // The minimum and maximum are taken from the unadjusted total before this call, so the
         // recommended range is not moved by the point adjustment.
-        cicValorTotalPropiedad = await ModifyValorTotalPropiedad(request, cicValorTotalPropiedad, minimunValue, maximunValue);
+        cicValorTotalPropiedad = await ModifyValorTotalPropiedad(request, cicValorTotalPropiedad, minimumValue, maximumValue);
 
         // The annual rent yield is 5% above 2,000,000.01 and 8% otherwise, divided by 12 for a
         // monthly figure. For example, 1,500,000 gives 1,500,000 × 0.08 / 12 = 10,000.
-        decimal PI = cicValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
-        var causaRenta = cicValorTotalPropiedad * PI / 12;
+        decimal ciPorcentCR = cicValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
+        var causaRenta = cicValorTotalPropiedad * ciPorcentCR / 12;
 
         // The category-based figures use the unadjusted catalogue land and construction prices,
         // with no construction delta, for the common area too.
@@ -107,7 +107,7 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         var cjPrecioTerrenoConstm2 = Convert.ToDecimal(request.ConstructionArea) * (tccvvrn?.Construccion ?? 0) * buildingStatusPonderation;
         var cjVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * (colonia?.ValorM2 ?? 0) * 0.5M;
 
-        var cjValorTotalPropiedad = cjPrecioTerrenom2 + cjPrecioTerrenoConstm2 + cjVentaTerrenoComunes + (cjPrecioTerrenoConstm2 * 0.10M) + constAdditionaSum + constProcessSum;
+        var cjValorTotalPropiedad = cjPrecioTerrenom2 + cjPrecioTerrenoConstm2 + cjVentaTerrenoComunes + (cjPrecioTerrenoConstm2 * 0.10M) + constAdditionalSum + constProcessSum;
         var cjMv = cjValorTotalPropiedad * 0.90M;
         var cjMx = cjValorTotalPropiedad * 1.10M;
         var cjPorcentCR = cjValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
@@ -150,8 +150,8 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
             PrecioM2Construccion = ValorActM2Construccion,
             PrecioM2Terreno = precioM2Terreno,
             ValorTotalPropiedad = cicValorTotalPropiedad,
-            ValorMinimoRecomendado = minimunValue,
-            ValorMaximoRecomendado = maximunValue,
+            ValorMinimoRecomendado = minimumValue,
+            ValorMaximoRecomendado = maximumValue,
             ValorCasoRenta = causaRenta,
             PrecioM2TerrenoInmueble = ciPrecioTerrenom2,
             PrecioM2ConstruccionInmueble = ciPrecioTerrenoConstm2,
@@ -191,16 +191,16 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
     {
         var appData = await catalogRepository.GetAppDataByColoniaId(request.SuburbId);
         var appDataByCategory = await catalogRepository.GetAppDataByCategoria(category);
-        var cvvrn = await catalogRepository.GetTCVVRNByCategory(decimal.ToInt32(category));
-        var VNRCocheraM2 = Convert.ToDecimal(request.FinishedGarage) * cvvrn.Cochera * buildingStatusWeighting;
-        var VNRporcheM2 = Convert.ToDecimal(request.FinishedPorch) * cvvrn.Porche * buildingStatusWeighting;
-        var VNRterrazaM2 = Convert.ToDecimal(request.FinishedTerrace) * cvvrn.Terraza * buildingStatusWeighting;
-        var VNRpasilloM2 = Convert.ToDecimal(request.FinishedHallway) * cvvrn.Pasillo * buildingStatusWeighting;
-        var VNRutileriaM2 = Convert.ToDecimal(request.FinishedUtilityRoom) * cvvrn.Utileria * buildingStatusWeighting;
-        var VNRvoladoM2 = Convert.ToDecimal(request.FinishedFlown) * cvvrn.Volados * buildingStatusWeighting;
-        var VNRtejabanaM2 = Convert.ToDecimal(request.FinishedRoofTiles) * cvvrn.Tejaban * buildingStatusWeighting;
-        var VNRmallaM2 = Convert.ToDecimal(request.FinishedShadeMeshSurface) * cvvrn.Mallasombra * buildingStatusWeighting;
-        var VNRalbercaM2 = Convert.ToDecimal(request.FinishedPool) * cvvrn.Alberca * buildingStatusWeighting;
+        var tcvvrn = await catalogRepository.GetTCVVRNByCategory(decimal.ToInt32(category));
+        var VNRCocheraM2 = Convert.ToDecimal(request.FinishedGarage) * tcvvrn.Cochera * buildingStatusWeighting;
+        var VNRporcheM2 = Convert.ToDecimal(request.FinishedPorch) * tcvvrn.Porche * buildingStatusWeighting;
+        var VNRterrazaM2 = Convert.ToDecimal(request.FinishedTerrace) * tcvvrn.Terraza * buildingStatusWeighting;
+        var VNRpasilloM2 = Convert.ToDecimal(request.FinishedHallway) * tcvvrn.Pasillo * buildingStatusWeighting;
+        var VNRutileriaM2 = Convert.ToDecimal(request.FinishedUtilityRoom) * tcvvrn.Utileria * buildingStatusWeighting;
+        var VNRvoladoM2 = Convert.ToDecimal(request.FinishedFlown) * tcvvrn.Volados * buildingStatusWeighting;
+        var VNRtejabanaM2 = Convert.ToDecimal(request.FinishedRoofTiles) * tcvvrn.Tejaban * buildingStatusWeighting;
+        var VNRmallaM2 = Convert.ToDecimal(request.FinishedShadeMeshSurface) * tcvvrn.Mallasombra * buildingStatusWeighting;
+        var VNRalbercaM2 = Convert.ToDecimal(request.FinishedPool) * tcvvrn.Alberca * buildingStatusWeighting;
 
         var precioM2Terreno = decimal.ToInt32(appData?.ValorActM2Terreno ?? 0);
         var precioM2TerrenoFull = appData?.ValorActM2Terreno ?? 0;
@@ -210,46 +210,46 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         var precioMaxTerreno = decimal.ToInt32(appData?.PrecioMaxTerreno ?? 0);
         var VNRconstructionProcess = Convert.ToDecimal(request.InConstructionProcess) * ValorActM2Construccion * commercialProgress;
 
-        var VNRCocheraConstM2 = Convert.ToDecimal(request.InConstructionGarage) * Convert.ToDecimal(cvvrn.Cochera) * progress;
-        var VNRporcheConstM2 = Convert.ToDecimal(request.InConstructionPorch) * Convert.ToDecimal(cvvrn.Porche) * progress;
-        var VNRterrazaConstM2 = Convert.ToDecimal(request.InConstructionTerrace) * Convert.ToDecimal(cvvrn.Terraza) * progress;
-        var VNRpasilloConstM2 = Convert.ToDecimal(request.InConstructionHallway) * Convert.ToDecimal(cvvrn.Pasillo) * progress;
-        var VNRutileriaConstM2 = Convert.ToDecimal(request.InConstructionUtilityRoom) * Convert.ToDecimal(cvvrn.Utileria) * progress;
-        var VNRvoladoConstM2 = Convert.ToDecimal(request.InConstructionFlown) * Convert.ToDecimal(cvvrn.Volados) * progress;
-        var VNRtejabanConstM2 = Convert.ToDecimal(request.InConstructionRoofTiles) * Convert.ToDecimal(cvvrn.Tejaban) * progress;
-        var VNRmallaConstM2 = Convert.ToDecimal(request.InConstructionShadeMeshSurface) * Convert.ToDecimal(cvvrn.Mallasombra) * progress;
-        var VNRalbercaConstM2 = Convert.ToDecimal(request.InConstructionPool) * Convert.ToDecimal(cvvrn.Alberca) * progress;
+        var VNRCocheraConstM2 = Convert.ToDecimal(request.InConstructionGarage) * tcvvrn.Cochera * progress;
+        var VNRporcheConstM2 = Convert.ToDecimal(request.InConstructionPorch) * tcvvrn.Porche * progress;
+        var VNRterrazaConstM2 = Convert.ToDecimal(request.InConstructionTerrace) * tcvvrn.Terraza * progress;
+        var VNRpasilloConstM2 = Convert.ToDecimal(request.InConstructionHallway) * tcvvrn.Pasillo * progress;
+        var VNRutileriaConstM2 = Convert.ToDecimal(request.InConstructionUtilityRoom) * tcvvrn.Utileria * progress;
+        var VNRvoladoConstM2 = Convert.ToDecimal(request.InConstructionFlown) * tcvvrn.Volados * progress;
+        var VNRtejabanConstM2 = Convert.ToDecimal(request.InConstructionRoofTiles) * tcvvrn.Tejaban * progress;
+        var VNRmallaConstM2 = Convert.ToDecimal(request.InConstructionShadeMeshSurface) * tcvvrn.Mallasombra * progress;
+        var VNRalbercaConstM2 = Convert.ToDecimal(request.InConstructionPool) * tcvvrn.Alberca * progress;
 
         #region Calc formulas
 
-        (precioM2TerrenoFull, var TopographyFactorId) = await ModifyPrecioM2Terreno(request, precioM2TerrenoFull);
+        (precioM2TerrenoFull, var topographyFactorId) = await ModifyPrecioM2Terreno(request, precioM2TerrenoFull);
         // Only the commercial pass stores the topography factor Id. Inside HandleRequest, that
         // value is discarded.
-        result.IdFactorTopografia = TopographyFactorId;
+        result.IdFactorTopografia = topographyFactorId;
         var ValorActM2ConstruccionPriv = await ModifyValorActM2Construccion(request, ValorActM2ConstruccionFull);
 
         var ciPrecioTerrenom2 = Convert.ToDecimal(request.LandArea) * precioM2TerrenoFull;
         var ciPrecioTerrenoConstm2 = Convert.ToDecimal(request.ConstructionArea) * (ValorActM2ConstruccionPriv + ValorActM2ConstruccionFull * buildingStatusWeighting);
         var cicVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * precioM2TerrenoFull * 0.5M;
 
-        var constAdditionaSum = VNRCocheraM2 + VNRporcheM2 + VNRterrazaM2 + VNRpasilloM2 + VNRutileriaM2 + VNRvoladoM2 + VNRtejabanaM2 + VNRmallaM2 + VNRalbercaM2;
+        var constAdditionalSum = VNRCocheraM2 + VNRporcheM2 + VNRterrazaM2 + VNRpasilloM2 + VNRutileriaM2 + VNRvoladoM2 + VNRtejabanaM2 + VNRmallaM2 + VNRalbercaM2;
         var constProcessSum = VNRCocheraConstM2 + VNRporcheConstM2 + VNRterrazaConstM2 + VNRpasilloConstM2 + VNRutileriaConstM2 + VNRvoladoConstM2 + VNRtejabanConstM2 + VNRmallaConstM2 + VNRalbercaConstM2 + VNRconstructionProcess;
 
-        var cicValorTotalPropiedad = ciPrecioTerrenom2 + ciPrecioTerrenoConstm2 + cicVentaTerrenoComunes + (ciPrecioTerrenoConstm2 * 0.10M) + constAdditionaSum + constProcessSum;
-        var minimunValue = cicValorTotalPropiedad * 0.90M;
-        var maximunValue = cicValorTotalPropiedad * 1.10M;
+        var cicValorTotalPropiedad = ciPrecioTerrenom2 + ciPrecioTerrenoConstm2 + cicVentaTerrenoComunes + (ciPrecioTerrenoConstm2 * 0.10M) + constAdditionalSum + constProcessSum;
+        var minimumValue = cicValorTotalPropiedad * 0.90M;
+        var maximumValue = cicValorTotalPropiedad * 1.10M;
 
-        cicValorTotalPropiedad = await ModifyValorTotalPropiedad(request, cicValorTotalPropiedad, minimunValue, maximunValue);
+        cicValorTotalPropiedad = await ModifyValorTotalPropiedad(request, cicValorTotalPropiedad, minimumValue, maximumValue);
 
-        decimal PI = cicValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
-        var causaRenta = cicValorTotalPropiedad * PI / 12;
+        decimal ciPorcentCR = cicValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
+        var causaRenta = cicValorTotalPropiedad * ciPorcentCR / 12;
 
         #endregion
 
         #region Classification calculations
 
         // Construction value plus its 10% addition, reported as PrecioM2ConstruccionInmuebleTotal.
-        var cva = ciPrecioTerrenoConstm2 * 0.10M + ciPrecioTerrenoConstm2;
+        var ciPrecioTerrenoConstm2Total = ciPrecioTerrenoConstm2 * 0.10M + ciPrecioTerrenoConstm2;
 
         // The ?? binds to the whole product, not to ValorActM2Terreno. A null price therefore
         // makes the product null and yields 0, which matches the result at line 231.
@@ -259,13 +259,13 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         var cjPrecioTerrenoConstm2 = Convert.ToDecimal(request.ConstructionArea) * (appData?.ValorActM2Construccion ?? 0) * buildingStatusWeighting;
         var cjVentaTerrenoComunes = Convert.ToDecimal(request.CommonArea) * (appDataByCategory.ValorActM2Terreno ?? 0) * 0.5M;
 
-        var cjValorTotalPropiedad = cjPrecioTerrenom2 + cjPrecioTerrenoConstm2 + cjVentaTerrenoComunes + (cjPrecioTerrenoConstm2 * 0.10M) + constAdditionaSum + constProcessSum;
+        var cjValorTotalPropiedad = cjPrecioTerrenom2 + cjPrecioTerrenoConstm2 + cjVentaTerrenoComunes + (cjPrecioTerrenoConstm2 * 0.10M) + constAdditionalSum + constProcessSum;
         var cjMv = cjValorTotalPropiedad * 0.90M;
         var cjMx = cjValorTotalPropiedad * 1.10M;
         var cjPorcentCR = cjValorTotalPropiedad > 2000000.01m ? 0.05m : 0.08m;
         decimal cjValorCasoRenta = cjValorTotalPropiedad * cjPorcentCR / 12;
 
-        var cvc = cjPrecioTerrenoConstm2 * 0.10M + cjPrecioTerrenoConstm2;
+        var cjPrecioTerrenoConstm2Total = cjPrecioTerrenoConstm2 * 0.10M + cjPrecioTerrenoConstm2;
 
         result.ConstruccionAdicional = new ConstruccionAdicional
         {
@@ -299,15 +299,15 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
             PrecioM2Construccion = ValorActM2Construccion,
             PrecioM2Terreno = precioM2Terreno,
             ValorTotalPropiedad = cicValorTotalPropiedad,
-            ValorMinimoRecomendado = minimunValue,
-            ValorMaximoRecomendado = maximunValue,
+            ValorMinimoRecomendado = minimumValue,
+            ValorMaximoRecomendado = maximumValue,
             ValorCasoRenta = causaRenta,
             PrecioMinM2Terreno = precioMinTerreno,
             PrecioMaxM2Terreno = precioMaxTerreno,
             PromedioM2Terreno = appData?.CantMSupTerrenoM2 ?? 0,
             PrecioM2TerrenoInmueble = ciPrecioTerrenom2,
             PrecioM2ConstruccionInmueble = ciPrecioTerrenoConstm2,
-            PrecioM2ConstruccionInmuebleTotal = cva,
+            PrecioM2ConstruccionInmuebleTotal = ciPrecioTerrenoConstm2Total,
         };
 
         result.CategoriaComercial = new ValoresAcuerdoCategoriaComercial
@@ -322,7 +322,7 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
             PrecioMaxM2Terreno = appDataByCategory.PrecioMaxTerreno ?? 0,
             PrecioM2TerrenoInmueble = cjPrecioTerrenom2,
             PrecioM2ConstruccionInmueble = cjPrecioTerrenoConstm2,
-            PrecioM2ConstruccionInmuebleTotal = cvc,
+            PrecioM2ConstruccionInmuebleTotal = cjPrecioTerrenoConstm2Total,
             PromedioM2Terreno = appDataByCategory.CantMSupTerrenoM2 ?? 0,
         };
 
@@ -349,13 +349,12 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         int puntos = edadvivienda.Valor + tipoMantenimiento.Valor + tipoAcabados.Valor + instalacionEspecial.Valor;
         // Divides the min-max spread into 16 steps. The spread is 20% of the unadjusted total, so
         // each step is 1.25% of it.
-        decimal aVerI = (valorMaxPropiedad - valorMinPropiedad) / 16;
+        decimal step = (valorMaxPropiedad - valorMinPropiedad) / 16;
         // 20 points maps to the maximum, and each point below 20 drops one step. For example, with
         // a total of 1,000,000 (min 900,000, max 1,100,000), each step is 12,500; 16 points gives
         // 1,050,000 and 4 points gives the minimum. Points above 20 go past the maximum, and
         // nothing clamps the result.
-        decimal miResultado = valorMaxPropiedad + (aVerI * (puntos - 20));
-        return miResultado;
+        return valorMaxPropiedad + (step * (puntos - 20));
     }
 
     /// <summary>
@@ -381,9 +380,7 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         // The delta is floored at -0.4. For example, with a base of 5,000 the delta never goes
         // below -2,000 per m².
         factorTotal = factorTotal < -0.4M ? -0.4M : factorTotal;
-        var preciom2Construccion = valorActM2Construccion * factorTotal;
-
-        return preciom2Construccion;
+        return valorActM2Construccion * factorTotal;
     }
 
     /// <summary>
@@ -392,7 +389,7 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
     /// and the Id is null. When it is true, every factor Id must have a value, or the
     /// null-forgiving .Value throws.
     /// </summary>
-    private async Task<(decimal PreciomtTerreno, int? TopographyFactorId)> ModifyPrecioM2Terreno(IRequestCommand command, decimal precioM2Terreno)
+    private async Task<(decimal PrecioM2Terreno, int? topographyFactorId)> ModifyPrecioM2Terreno(IRequestCommand command, decimal precioM2Terreno)
     {
         if (!command.DetalleValorTerreno)
         {
@@ -413,15 +410,15 @@ public class RequestCalculationEngineService : IRequestCalculationEngineService
         var infra = infraestructuraServicios.Valor - 1;
         // When ServiciosBasicos is null or false, a fixed 0.15 is subtracted from the adjustment.
         // Only an explicit true avoids the deduction.
-        var serboolval = !command.ServiciosBasicos.HasValue || !command.ServiciosBasicos.Value ? 0.15M : 0.00M;
-        var svalue = factorSum + ((infra) - (serboolval));
+        var serviciosBasicosDeduction = !command.ServiciosBasicos.HasValue || !command.ServiciosBasicos.Value ? 0.15M : 0.00M;
+        var adjustment = factorSum + ((infra) - (serviciosBasicosDeduction));
 
         // Clamps the combined land adjustment at -0.4, so the price per m² never drops below 60%
         // of its catalogue value. No upper bound is applied. For example, factor values of 0.9,
         // 0.8 and 0.7 with infrastructure 0.9 and no basic services give -0.1-0.2-0.3-0.1-0.15 =
         // -0.85, clamped to -0.4, so 1,000 becomes 600.
-        svalue = svalue < -0.4M ? -0.4M : svalue;
-        precioM2Terreno *= (1 + svalue);
+        adjustment = adjustment < -0.4M ? -0.4M : adjustment;
+        precioM2Terreno *= (1 + adjustment);
 
         return (precioM2Terreno, topografia.Id);
     }
