@@ -109,7 +109,7 @@ public class CodesController : BaseController {
         // The user id comes from the authenticated principal's claims, so validation is always
         // scoped to the caller and never to an id the client supplies.
         var userId = userManager.GetUserId(HttpContext.User);
-        var codes = await Sender.Send(new GetCodeByUserQuery() { Id = id, userId = userId });
+        var codes = await Sender.Send(new GetCodeByUserQuery() { Id = id, UserId = userId });
 
         return Ok(codes);
     }

@@ -42,10 +42,10 @@ public class PaypalProfile : Profile
                 });
 
         CreateMap<AmountWithBreakdown, AmountWithBreakdownDto>()
-            .ConstructUsing((e, contex) =>
+            .ConstructUsing((e, context) =>
                 new AmountWithBreakdownDto()
                 {
-                    AmountBreakdown = contex.Mapper.Map<AmountBreakdownDto>(e.AmountBreakdown),
+                    AmountBreakdown = context.Mapper.Map<AmountBreakdownDto>(e.AmountBreakdown),
                     CurrencyCode = e.CurrencyCode,
                     Value = e.Value
                 });

@@ -29,7 +29,7 @@ public class GetFactorTopografiaHandler : IRequestHandler<GetFactorTopografiaQue
     {
         // Each Id is the lower bound of its range, so a value of 12 falls in Id 10, "10.1 - 20";
         // bounds must stay ascending and without gaps when entries change.
-        var aux = new List<SelectDto>()
+        var ranges = new List<SelectDto>()
         {
             new(){Id = 0, Text = "0 - 0.9" },
             new(){Id = 1, Text = "1-5" },
@@ -40,6 +40,6 @@ public class GetFactorTopografiaHandler : IRequestHandler<GetFactorTopografiaQue
             new(){Id = 40, Text = "40.1 - 50" },
             new(){Id = 50, Text = "50.1 - 100" },
         };
-        return ValueTask.FromResult(aux);
+        return ValueTask.FromResult(ranges);
     }
 }

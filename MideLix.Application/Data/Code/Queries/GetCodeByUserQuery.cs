@@ -8,7 +8,7 @@ namespace MideLix.Application.Data.Code.Queries;
 public class GetCodeByUserQuery : IRequest<CodeDto>
 {
     public string Id { get; set; }
-    public string userId { get; set; }
+    public string UserId { get; set; }
 }
 
 public class GetCodeByUserQueryHandler : IRequestHandler<GetCodeByUserQuery, CodeDto>
@@ -34,8 +34,8 @@ public class GetCodeByUserQueryHandler : IRequestHandler<GetCodeByUserQuery, Cod
         // end date never counts as valid.
         bool stillValid = code is not null && code.EndDate is not null ? DateTime.UtcNow.Date < code.EndDate.Value.Date : false;
         // The usage check is skipped when no code was found.
-        bool notUse = code is not null ? await codeRepository.IsCodeNotUsedByUser(request.userId, code.Id) : true;
+        bool notUsed = code is not null ? await codeRepository.IsCodeNotUsedByUser(request.UserId, code.Id) : true;
 
-        return stillValid ? notUse ? mapper.Map<CodeDto>(code) : null : null;
+        return stillValid ? notUsed ? mapper.Map<CodeDto>(code) : null : null;
     }
 }

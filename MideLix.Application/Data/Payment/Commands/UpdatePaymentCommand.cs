@@ -22,13 +22,13 @@ namespace MideLix.Application.Data.Payment.Commands
         public DateTime? FechaPago { get; set; }        
     }
 
-    public class UpdatePaymentCommandCommandHandler : IRequestHandler<UpdatePaymentCommand, PaymentDto>
+    public class UpdatePaymentCommandHandler : IRequestHandler<UpdatePaymentCommand, PaymentDto>
     {
         readonly IPaymentRepository paymentRepository;
         readonly IMapper mapper;
         readonly UserManager<Core.Entities.User> userManager;
 
-        public UpdatePaymentCommandCommandHandler(IMapper mapper, UserManager<Core.Entities.User> userManager, IPaymentRepository paymentRepository)
+        public UpdatePaymentCommandHandler(IMapper mapper, UserManager<Core.Entities.User> userManager, IPaymentRepository paymentRepository)
         {
             this.mapper = mapper;
             this.userManager = userManager;

@@ -2,7 +2,7 @@ using MideLix.Application.Data.Paypal.Commands;
 using MideLix.Application.Common.ErrorDescribers;
 using FluentValidation;
 
-namespace MideLix.Application.Data.Paypal.Valitations
+namespace MideLix.Application.Data.Paypal.Validations
 {
     public class CreateOrderValidator: AbstractValidator<CreateOrderCommand>
     {

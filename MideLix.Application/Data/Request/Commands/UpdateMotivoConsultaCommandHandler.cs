@@ -8,13 +8,13 @@ using System.Threading.Tasks;
 
 namespace MideLix.Application.Data.Request.Commands
 {
-    public class UpdateMotivoConsultaCommandCommandHandler : IRequestHandler<UpdateMotivoConsultaCommand, MotivoConsultaDto>
+    public class UpdateMotivoConsultaCommandHandler : IRequestHandler<UpdateMotivoConsultaCommand, MotivoConsultaDto>
     {
 
         private readonly IRequestRepository requestRepository;
         private readonly IMapper mapper;
 
-        public UpdateMotivoConsultaCommandCommandHandler(IRequestRepository requestRepository, IMapper mapper)
+        public UpdateMotivoConsultaCommandHandler(IRequestRepository requestRepository, IMapper mapper)
         {
             this.requestRepository = requestRepository;
             this.mapper = mapper;

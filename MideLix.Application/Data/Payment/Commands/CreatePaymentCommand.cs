@@ -34,13 +34,13 @@ namespace MideLix.Application.Data.Payment.Commands
     /// Builds a Payment entity from the command through AutoMapper, stores it, and returns the
     /// stored result as a DTO.
     /// </summary>
-    public class CreatePaymentCommandCommandHandler : IRequestHandler<CreatePaymentCommand, PaymentDto>
+    public class CreatePaymentCommandHandler : IRequestHandler<CreatePaymentCommand, PaymentDto>
     {
         readonly IPaymentRepository paymentRepository;
         readonly IMapper mapper;
         readonly UserManager<Core.Entities.User> userManager;
         
-        public CreatePaymentCommandCommandHandler(IMapper mapper, UserManager<Core.Entities.User> userManager, IPaymentRepository paymentRepository)
+        public CreatePaymentCommandHandler(IMapper mapper, UserManager<Core.Entities.User> userManager, IPaymentRepository paymentRepository)
         {
             this.mapper = mapper;
             this.userManager = userManager;

@@ -17,12 +17,12 @@ namespace MideLix.Application.Data.Location
     {
     }
 
-    public class GetPaisesQueryQueryHandler : IRequestHandler<GetPaisesQuery, List<PaisDto>>
+    public class GetPaisesQueryHandler : IRequestHandler<GetPaisesQuery, List<PaisDto>>
     {
         readonly ILocationRepository repository;
         readonly IMapper mapper;
 
-        public GetPaisesQueryQueryHandler(ILocationRepository repository, IMapper mapper)
+        public GetPaisesQueryHandler(ILocationRepository repository, IMapper mapper)
         {
             this.repository = repository;
             this.mapper = mapper;

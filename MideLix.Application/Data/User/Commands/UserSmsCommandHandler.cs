@@ -7,12 +7,12 @@ using System.Threading.Tasks;
 
 namespace MideLix.Application.Data.User.Commands
 {
-    public class UserSmsCommandHanclder : IRequestHandler<UserSmsCommand, UserSmsToken>
+    public class UserSmsCommandHandler : IRequestHandler<UserSmsCommand, UserSmsToken>
     {
 
         private readonly IUserRepository userRepository;
 
-        public UserSmsCommandHanclder(IUserRepository userRepository)
+        public UserSmsCommandHandler(IUserRepository userRepository)
         {
             this.userRepository = userRepository;
         }
