@@ -71,7 +71,7 @@ namespace MideLix.Application.HostedServices
 
         public override Task StopAsync(CancellationToken cancellationToken)
         {
-            logger.LogInformation($"{nameof(UpdateCodeStatusJob)} is stopping");
+            logger.LogInformation($"{nameof(PendingPaymentsJob)} is stopping");
 
             return base.StopAsync(cancellationToken);
         }

@@ -55,7 +55,7 @@ namespace MideLix.Infrastructure.Repositories
             Money unitPrice = new Money
             {
                 CurrencyCode = defaultCurrency,
-                Value = (plan.Price).ToString()
+                Value = plan.Price.ToString()
             };
 
             if (code != null)
