@@ -36,8 +36,7 @@ namespace MideLix.Application.Services
                 if (response.IsSuccessStatusCode)
                 {
                     // The reply body text is deserialized into T with Json.NET.
-                    T Resp = JsonConvert.DeserializeObject<T>(response.Content.ReadAsStringAsync().Result);
-                    return Resp;
+                    return JsonConvert.DeserializeObject<T>(response.Content.ReadAsStringAsync().Result);
                 }
                 else
                     throw new Exception("unable to get content");
