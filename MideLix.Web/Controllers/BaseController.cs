@@ -10,70 +10,70 @@ namespace MideLix.Web.Controllers
 {
     public partial class BaseController : Controller
     {
-        protected string CoockieName = "Preferences";
+        protected string CookieName = "Preferences";
         protected IHttpContextAccessor _httpContext = new HttpContextAccessor();
 
         public void CreateCookie(string field, string value)
         {
             var option = new CookieOptions();
             option.Expires = DateTime.Now.AddDays(10);
-            dynamic dy = GetCookieData();
-            bool varBool;
-            Type varType;
-            if (dy == null)
+            dynamic cookieData = GetCookieData();
+            bool found;
+            Type fieldType;
+            if (cookieData == null)
             {
-                varBool = LookForProperty(new { id = 0 }, field, out varType);
+                found = LookForProperty(new { id = 0 }, field, out fieldType);
             }
             else
             {
-                varBool = LookForProperty(dy, field, out varType);
+                found = LookForProperty(cookieData, field, out fieldType);
             }
-            if (varBool)
+            if (found)
             {
                 var oldDataSetting = new { id = 0 };
-                if (dy != null)
+                if (cookieData != null)
                 {
-                    PropertyInfo[] properties = dy.GetType().GetProperties();
+                    PropertyInfo[] properties = cookieData.GetType().GetProperties();
                     foreach (var property in properties)
                     {
                         if (property.Name != field)
                         {
                             if (property.PropertyType == typeof(int) || property.PropertyType == typeof(int?))
                             {
-                                oldDataSetting = Cp(oldDataSetting, property.Name, int.Parse(property.GetValue(dy, null) is null ? "0" : property.GetValue(dy, null).ToString()));
+                                oldDataSetting = Cp(oldDataSetting, property.Name, int.Parse(property.GetValue(cookieData, null) is null ? "0" : property.GetValue(cookieData, null).ToString()));
                             }
                             else if (property.PropertyType == typeof(decimal) || property.PropertyType == typeof(decimal?))
                             {
-                                oldDataSetting = Cp(oldDataSetting, property.Name, decimal.Parse(property.GetValue(dy, null) is null ? "0" : property.GetValue(dy, null).ToString()));
+                                oldDataSetting = Cp(oldDataSetting, property.Name, decimal.Parse(property.GetValue(cookieData, null) is null ? "0" : property.GetValue(cookieData, null).ToString()));
                             }
                             else if (property.PropertyType == typeof(string))
                             {
-                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(cookieData, null));
                             }
                             else if (property.PropertyType == typeof(bool?))
                             {
-                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(cookieData, null));
                             }
                             else if (property.PropertyType == typeof(bool))
                             {
-                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(dy, null));
+                                oldDataSetting = Cp(oldDataSetting, property.Name, property.GetValue(cookieData, null));
                             }
                         }
                     }
                 }
-                if (varType == typeof(int))
+                if (fieldType == typeof(int))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, int.Parse(value is null ? "0" : value));
                 }
-                else if (varType == typeof(decimal))
+                else if (fieldType == typeof(decimal))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, decimal.Parse(value is null ? "0" : value));
                 }
-                else if (varType == typeof(string))
+                else if (fieldType == typeof(string))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, value);
                 }
-                else if (varType == typeof(bool) || varType == typeof(bool?))
+                else if (fieldType == typeof(bool) || fieldType == typeof(bool?))
                 {
                     if (value == "true")
                     {
@@ -84,15 +84,15 @@ namespace MideLix.Web.Controllers
                         oldDataSetting = Cp(oldDataSetting, field, false);
                     }
                 }
-                Response.Cookies.Append(CoockieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
+                Response.Cookies.Append(CookieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
             }
         }
         public void UpdateCookie(string field, string value)
         {
             var data = GetCookieData();
             dynamic dyParsed = JsonSerializer.Deserialize<dynamic>(data);
-            bool varBool = LookForProperty(dyParsed, field, out Type varType);
-            if (varBool && dyParsed is not null)
+            bool found = LookForProperty(dyParsed, field, out Type fieldType);
+            if (found && dyParsed is not null)
             {
                 var oldDataSetting = new { id = 0 };
                 PropertyInfo[] properties = dyParsed.GetType().GetProperties();
@@ -122,19 +122,19 @@ namespace MideLix.Web.Controllers
                         }
                     }
                 }
-                if (varType == typeof(int))
+                if (fieldType == typeof(int))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, int.Parse(value is null ? "0" : value));
                 }
-                else if (varType == typeof(decimal))
+                else if (fieldType == typeof(decimal))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, decimal.Parse(value is null ? "0" : value));
                 }
-                else if (varType == typeof(string))
+                else if (fieldType == typeof(string))
                 {
                     oldDataSetting = Cp(oldDataSetting, field, value);
                 }
-                else if (varType == typeof(bool) || varType == typeof(bool?))
+                else if (fieldType == typeof(bool) || fieldType == typeof(bool?))
                 {
                     if (value == "true")
                     {
@@ -147,14 +147,13 @@ namespace MideLix.Web.Controllers
                 }
                 var option = new CookieOptions();
                 option.Expires = DateTime.Now.AddDays(10);
-                Response.Cookies.Append(CoockieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
+                Response.Cookies.Append(CookieName, JsonSerializer.Serialize(DynamicToExpandoObject(oldDataSetting)), option);
             }
         }
 
         public string GetCookieData()
         {
-            string data = Request.Cookies[CoockieName];
-            return data;
+            return Request.Cookies[CookieName];
         }
         public override void OnActionExecuted(ActionExecutedContext context)
         {

@@ -24,23 +24,23 @@ namespace MideLix.Web.Controllers
 
                 var username = User.Identity.Name.Split('_')[0].Split(':')[1].Trim();
                 var userSecurity = User.Identity.Name.Split('_')[1].Split(':')[1].Trim();
-                int RolId = int.Parse(User.Identity.Name.Split("_")[2].Split(':')[1].Trim());
-                int UserId = int.Parse(User.Identity.Name.Split("_")[3].Split(':')[1].Trim());
+                int rolId = int.Parse(User.Identity.Name.Split("_")[2].Split(':')[1].Trim());
+                int userId = int.Parse(User.Identity.Name.Split("_")[3].Split(':')[1].Trim());
 
-                if (RolId == (int)EmailType.CambioAprobador || RolId == (int)EmailType.CambioAvaluador || RolId == (int)EmailType.CambioSolicitante || RolId == (int)EmailType.CreacionAmdin)
+                if (rolId == (int)EmailType.CambioAprobador || rolId == (int)EmailType.CambioAvaluador || rolId == (int)EmailType.CambioSolicitante || rolId == (int)EmailType.CreacionAmdin)
                 {
                     if (userSecurity.EndsWith("O"))
                     {
                         IRolePermissionService rolePermissionService = HttpContext.RequestServices.GetService(typeof(IRolePermissionService)) as IRolePermissionService;
 
 
-                        var _rolFinded = await rolePermissionService.GetById(RolId);
+                        var rolePermission = await rolePermissionService.GetById(rolId);
 
-                        await userService.SendEmailFromTemplate(username, RolId, UserId, _rolFinded.Role.Name, (int)_rolFinded.RoleId);
+                        await userService.SendEmailFromTemplate(username, rolId, userId, rolePermission.Role.Name, (int)rolePermission.RoleId);
 
-                        string UpdateStatus = await userService.UpdateStatusUser(UserId, (int)_rolFinded.RoleId, RolId);
+                        string updateStatus = await userService.UpdateStatusUser(userId, (int)rolePermission.RoleId, rolId);
 
-                        if (Settings.EncryptDecrypt.Decrypt(UpdateStatus) != Settings.EncryptDecrypt.Decrypt(StringConstant.Ok))
+                        if (Settings.EncryptDecrypt.Decrypt(updateStatus) != Settings.EncryptDecrypt.Decrypt(StringConstant.Ok))
                         {
                             return RedirectToAction(nameof(Index), new { err = DefaultConstant.Error });
                         }
@@ -49,7 +49,7 @@ namespace MideLix.Web.Controllers
                     return View();
                 }
 
-                await userService.SendWelcomeMailFromTemplate(User.Identity.Name, Models.EmailType.SignIn, userId: UserId);
+                await userService.SendWelcomeMailFromTemplate(User.Identity.Name, Models.EmailType.SignIn, userId: userId);
                 return View();
             }
             catch

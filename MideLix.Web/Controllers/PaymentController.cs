@@ -51,10 +51,10 @@ namespace MideLix.Web.Controllers
             {
                 var username = User.Identity.Name.Split('_')[0].Split(':')[1].Trim();
                 var userSecurity = User.Identity.Name.Split('_')[1].Split(':')[1].Trim();
-                int RolId = int.Parse(User.Identity.Name.Split("_")[2].Split(':')[1].Trim());
-                int UserId = int.Parse(User.Identity.Name.Split("_")[3].Split(':')[1].Trim());
+                int rolId = int.Parse(User.Identity.Name.Split("_")[2].Split(':')[1].Trim());
+                int userId = int.Parse(User.Identity.Name.Split("_")[3].Split(':')[1].Trim());
 
-                if (RolId == (int)EmailType.CambioAprobador || RolId == (int)EmailType.CambioAvaluador || RolId == (int)EmailType.CambioSolicitante)
+                if (rolId == (int)EmailType.CambioAprobador || rolId == (int)EmailType.CambioAvaluador || rolId == (int)EmailType.CambioSolicitante)
                 {
                     return View();
                 }

@@ -35,16 +35,16 @@ namespace MideLix.Web.Controllers
 
             FormUserModel formUserModel = new FormUserModel();
 
-            string strMet = HttpContext.Request.GetMetaData();
-            if (!string.IsNullOrEmpty(strMet) && strMet != "0;0")
+            string metaData = HttpContext.Request.GetMetaData();
+            if (!string.IsNullOrEmpty(metaData) && metaData != "0;0")
             {
                 ICatalogRepository catalogRepository = HttpContext.RequestServices.GetService(typeof(ICatalogRepository)) as ICatalogRepository;
-                CodeValueFullModel codeValueJobTitle = catalogRepository.GetCodeValueById(int.Parse(strMet.Split(StringConstant.CommaText)[0]));
+                CodeValueFullModel codeValueJobTitle = catalogRepository.GetCodeValueById(int.Parse(metaData.Split(StringConstant.CommaText)[0]));
 
                 ((AbstractField<CodeValueFullModel>)abstractControls.FirstOrDefault(x => x.AbstractFieldKey == "JobTitle")).Value = codeValueJobTitle;
                 formUserModel.AreaId = codeValueJobTitle.CodeValueId;
 
-                CodeValueFullModel codeValueCompany = catalogRepository.GetCodeValueById(int.Parse(strMet.Split(StringConstant.CommaText)[1]));
+                CodeValueFullModel codeValueCompany = catalogRepository.GetCodeValueById(int.Parse(metaData.Split(StringConstant.CommaText)[1]));
 
                 ((AbstractField<CodeValueFullModel>)abstractControls.FirstOrDefault(x => x.AbstractFieldKey == "Company")).Value = codeValueCompany;
                 formUserModel.CompanyId = codeValueCompany.CodeValueId;
@@ -66,11 +66,11 @@ namespace MideLix.Web.Controllers
             {
                 IUserService userService = HttpContext.RequestServices.GetService(typeof(IUserService)) as IUserService;
 
-                using (TransactionScope trn = new TransactionScope(TransactionScopeAsyncFlowOption.Enabled))
+                using (TransactionScope transaction = new TransactionScope(TransactionScopeAsyncFlowOption.Enabled))
                 {
                     await userService.CreateUserProfile(model);
 
-                    trn.Complete();
+                    transaction.Complete();
                 }
 
                 await userService.SendWelcomeMail(model);

@@ -9,7 +9,7 @@ namespace MideLix.Web.Services
 {
     public interface IPdfService
     {
-        Task<byte[]> Create(string View, object Model);
+        Task<byte[]> Create(string view, object model);
     }
     public class PdfService : IPdfService
     {
@@ -21,7 +21,7 @@ namespace MideLix.Web.Services
         /// </summary>
         /// <param name="View"></param>
         /// <param name="Model"></param>
-        public async Task<byte[]> Create(string View, object Model)
+        public async Task<byte[]> Create(string view, object model)
         {
             var engine = new RazorLightEngineBuilder()
               .UseEmbeddedResourcesProject(typeof(Startup))
@@ -34,7 +34,7 @@ namespace MideLix.Web.Services
                 {
                     new ObjectSettings()
                     {
-                        HtmlContent = await engine.CompileRenderAsync(View, Model),
+                        HtmlContent = await engine.CompileRenderAsync(view, model),
                         PagesCount = true
                     }
                 }

@@ -16,21 +16,21 @@ namespace MideLix.Web.Services
     {
         public async Task<AuthenticateResult> RefreshToken(AuthenticateResult authenticationInfo)
         {
-            IdentityServerSettings identityServerSettingsAux = Settings._httpContext.HttpContext.RequestServices.GetService(typeof(IdentityServerSettings)) as IdentityServerSettings;
+            IdentityServerSettings identityServerSettings = Settings._httpContext.HttpContext.RequestServices.GetService(typeof(IdentityServerSettings)) as IdentityServerSettings;
             using HttpClient client = new HttpClient();
-            DiscoveryDocumentResponse discoveryDocumentResponse = await client.GetDiscoveryDocumentAsync(identityServerSettingsAux.DiscoveryUrl);
-            TokenResponse tokenResponseAux = await client.RequestRefreshTokenAsync(new RefreshTokenRequest
+            DiscoveryDocumentResponse discoveryDocumentResponse = await client.GetDiscoveryDocumentAsync(identityServerSettings.DiscoveryUrl);
+            TokenResponse tokenResponse = await client.RequestRefreshTokenAsync(new RefreshTokenRequest
             {
-                ClientId = identityServerSettingsAux.ClientName,
-                ClientSecret = identityServerSettingsAux.ClientPassword,
+                ClientId = identityServerSettings.ClientName,
+                ClientSecret = identityServerSettings.ClientPassword,
                 Address = discoveryDocumentResponse.TokenEndpoint,
                 RefreshToken = authenticationInfo.Properties.GetTokenValue(StringConstant.RefreshToken)
             });
 
-            if (!tokenResponseAux.IsError)
+            if (!tokenResponse.IsError)
             {
-                authenticationInfo.Properties.UpdateTokenValue(StringConstant.RefreshToken, tokenResponseAux.RefreshToken);
-                authenticationInfo.Properties.UpdateTokenValue(StringConstant.AccessToken, tokenResponseAux.AccessToken);
+                authenticationInfo.Properties.UpdateTokenValue(StringConstant.RefreshToken, tokenResponse.RefreshToken);
+                authenticationInfo.Properties.UpdateTokenValue(StringConstant.AccessToken, tokenResponse.AccessToken);
 
                 authenticationInfo.Properties.ExpiresUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now).Add(System.TimeSpan.FromSeconds(ISecurityService.EncryptRefreshToken.AccessTokenDuration));
                 authenticationInfo.Properties.IssuedUtc = System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.Now);

@@ -17,9 +17,7 @@ namespace SolnoDor.Web.Controllers
         [HttpGet]
         public async Task<ActionResult<string>> GetToken()
         {
-            string result = await HttpContext.GetTokenAsync("access_token");
-
-            return result;
+            return await HttpContext.GetTokenAsync("access_token");
         }
     }
 }
