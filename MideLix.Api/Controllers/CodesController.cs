@@ -25,10 +25,10 @@ public class CodesController : BaseController {
 
     [HttpGet]
     [Authorize(Roles = "Admin")]
-    [ProducesResponseType(typeof(List<CodeDto>), 200)]
-    [ProducesResponseType(401)]
-    [ProducesResponseType(403)]
-    [ProducesResponseType(404)]
+    [ProducesResponseType(typeof(List<CodeDto>), StatusCodes.Status200OK)]
+    [ProducesResponseType(StatusCodes.Status401Unauthorized)]
+    [ProducesResponseType(StatusCodes.Status403Forbidden)]
+    [ProducesResponseType(StatusCodes.Status404NotFound)]
     public async Task<IActionResult> GetCodes() {
 
         List<CodeDto>? coupons = await Sender.Send(new GetCodesQuery());
@@ -80,10 +80,10 @@ public class CodesController : BaseController {
 
     [Authorize(Roles = "Admin")]
     [HttpPut("{id}")]
-    [ProducesResponseType(200, Type = typeof(UpdateCodeCommand))]
-    [ProducesResponseType(401)]
-    [ProducesResponseType(403)]
-    [ProducesResponseType(404)]
+    [ProducesResponseType(StatusCodes.Status200OK, Type = typeof(UpdateCodeCommand))]
+    [ProducesResponseType(StatusCodes.Status401Unauthorized)]
+    [ProducesResponseType(StatusCodes.Status403Forbidden)]
+    [ProducesResponseType(StatusCodes.Status404NotFound)]
     public async Task<IActionResult> UpdateCode(int id, [FromBody] UpdateCodeCommand command) {
 
         // Only the body command is sent; the route id is not applied to it.
