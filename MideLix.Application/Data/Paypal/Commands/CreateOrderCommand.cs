@@ -25,24 +25,24 @@ namespace MideLix.Application.Data.Paypal.Commands
     {
         readonly IPaypalRepository paypalRepository;
         readonly ICodeRepository codeRepository;
-        readonly ICatalogRepository planRepository;
+        readonly ICatalogRepository catalogRepository;
 
         readonly IMapper mapper;
 
         public CreateOrderCommandHandler(IPaypalRepository paypalRepository, ICodeRepository codeRepository,
-            ICatalogRepository planRepository,
+            ICatalogRepository catalogRepository,
             IMapper mapper)
         {
             this.paypalRepository = paypalRepository;
             this.codeRepository = codeRepository;
-            this.planRepository = planRepository;
+            this.catalogRepository = catalogRepository;
 
             this.mapper = mapper;
         }
 
         public async ValueTask<OrderDto> Handle(CreateOrderCommand request, CancellationToken cancellationToken)
         {            
-            var plan = await planRepository.GetPlan(request.PlanId);
+            var plan = await catalogRepository.GetPlan(request.PlanId);
             Core.Entities.Codes? code = null;
             // The code is only looked up when a discount was requested, so the repository gets
             // null for a plain plan purchase.

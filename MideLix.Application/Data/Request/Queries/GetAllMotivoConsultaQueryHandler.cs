@@ -12,12 +12,12 @@ namespace MideLix.Application.Data.Request.Queries
     public class GetAllMotivoConsultaQueryHandler : IRequestHandler<GetAllMotivoConsultaQuery, List<MotivoConsultaDto>>
     {
 
-        private readonly ICatalogRepository requestRepository;
+        private readonly ICatalogRepository catalogRepository;
         private readonly IMapper mapper;
 
-        public GetAllMotivoConsultaQueryHandler(ICatalogRepository requestRepository, IMapper mapper)
+        public GetAllMotivoConsultaQueryHandler(ICatalogRepository catalogRepository, IMapper mapper)
         {
-            this.requestRepository = requestRepository;
+            this.catalogRepository = catalogRepository;
             this.mapper = mapper;
         }
 
@@ -26,14 +26,14 @@ namespace MideLix.Application.Data.Request.Queries
 
             if (request.Id != null)
             {
-                var motivoconsulta = await requestRepository.GetMotivoConsultas(request.Id.Value);
+                var motivoconsulta = await catalogRepository.GetMotivoConsultas(request.Id.Value);
 
                 var record = mapper.Map<MotivoConsultaDto>(motivoconsulta);
                 return new List<MotivoConsultaDto> (1) { record };
             } 
             else
             {
-                var motivoconsultas = await requestRepository.GetMotivoConsultas();
+                var motivoconsultas = await catalogRepository.GetMotivoConsultas();
 
                 return mapper.Map<List<MotivoConsultaDto>>(motivoconsultas);
             }
